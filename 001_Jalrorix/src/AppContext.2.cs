@@ -1,0 +1,20 @@
+using log4net;
+using System;
+using System.Windows.Forms;
+
+namespace Jalrorix
+{
+    /// <summary>
+    /// Process-wide shared state; IsUpdating is read by the operations and the UART layer to
+    /// silence per-packet logging during firmware upload.
+    /// </summary>
+    class AppContext
+    {
+        public static LogHelper AppLoger { get; } = LogHelper.LogInstance;
+        public static DESEncrypt DesHelper { get; set; }
+        public static UartDataCommunication UartHelper;
+        public static Form MainForm;
+        public static Transfer DataTransfer;
+        public static bool IsUpdating;
+    }
+}
