@@ -8,13 +8,11 @@ namespace Jalrorix
     /// Process-wide shared state; IsUpdating is read by the operations and the UART layer to
     /// silence per-packet logging during firmware upload.
     /// </summary>
-    class AppContext
+    partial class AppContext
     {
-        public static LogHelper AppLoger { get; } = LogHelper.LogInstance;
         public static DESEncrypt DesHelper { get; set; }
         public static UartDataCommunication UartHelper;
         public static Form MainForm;
         public static Transfer DataTransfer;
-        public static bool IsUpdating;
     }
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 
-using Transfer;
 using Jalrorix.WebHelper;
 using Jalrorix.LangType;
 using Jalrorix.Utilities;
@@ -16,13 +15,15 @@ using System.IO;
 using System.Diagnostics;
 using Ionic.Zip;
 using Newtonsoft.Json.Linq;
-using Transfer.Common;
+using SleepSetting = Jalrorix.Transfer.SleepSetting;
+using CallBackFunc = Jalrorix.Transfer.CallBackFunc;
+using Err = Jalrorix.Transfer.Err;
 using System.Text;
 
 
 namespace Jalrorix
 {
-    public class AppContext
+    public partial class AppContext
     {
         private static LogHelper _appLoger = null;
 
@@ -90,7 +91,7 @@ namespace Jalrorix
                     }
 
                     Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo(lang);
-                    ResourceManager rm = new ResourceManager("Jalrorix.Lang.String", Assembly.GetEntryAssembly());
+                    ResourceManager rm = new ResourceManager("Jalrorix.Lang.String", typeof(AppContext).Assembly);
                     ResourceSet rs = rm.GetResourceSet(Thread.CurrentThread.CurrentUICulture, true, false);
                     System.Collections.IDictionaryEnumerator enu = rs.GetEnumerator();
                     _stringRes = new Dictionary<string, string>();
@@ -133,7 +134,7 @@ namespace Jalrorix
                     }
 
                     Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo(lang);
-                    ResourceManager rm = new ResourceManager("Jalrorix.PicResource", Assembly.GetEntryAssembly());
+                    ResourceManager rm = new ResourceManager("Jalrorix.PicResource", typeof(AppContext).Assembly);
                     ResourceSet rs = rm.GetResourceSet(Thread.CurrentThread.CurrentUICulture, true, false);
                     System.Collections.IDictionaryEnumerator enu = rs.GetEnumerator();
                     _picRes = new Dictionary<string, System.Drawing.Image>();
@@ -200,7 +201,7 @@ namespace Jalrorix
 
         // .net 与 Pedometer 交互 API
         public Transfer.DeviceInfo mDeviceInfo;
-        public Transfer.Transfer mTransfer;
+        public Transfer mTransfer;
         public ulong mUserId;
 
         public bool IsAutoLogin = false;
@@ -301,7 +302,7 @@ namespace Jalrorix
 
             AppLoger.log.Info("[] day : " + day + ", starttime : " + data[2] + ":" + data[3] + ", endtime : " + data[4] + ":" + data[5] + ", on : " + data[1]);
 
-            return (int)Err.NONE;
+            return (int)Err.HANDLE_SUCCESS;
         }
 
         public bool VersionCompare(string serverVersion, string deviceVersion)
@@ -345,7 +346,7 @@ namespace Jalrorix
                 this.mSyncHelper = new Jalrorix.Utilities.SyncHelper();
                 Context.mLoger.log.Info("[Sync Data] Begin");
 
-                if (Context.ResetRTC() != (int)Err.NONE)
+                if (Context.ResetRTC() != (int)Err.HANDLE_SUCCESS)
                 {
                     Context.mLoger.log.Error("[Sync Data] Write RTC Fail, but go on ~ !");
                 }
@@ -488,9 +489,9 @@ namespace Jalrorix
             }
             mTransfer.SetTimeout(5000);
             int iRet = Context.mTransfer.WriteUserInfo(userInfoJalroRix);
-            if (iRet != (int)Transfer.Err.NONE)
+            if (iRet != (int)Transfer.Err.HANDLE_SUCCESS)
             {
-                Context.mLoger.log.Error("[Set Personal Info] Failed in updating to device, " + Transfer.Transfer.GetErrString((Transfer.Err)iRet));
+                Context.mLoger.log.Error("[Set Personal Info] Failed in updating to device, " + Transfer.GetErrString((Transfer.Err)iRet));
                 return false;
             }
 
@@ -512,9 +513,9 @@ namespace Jalrorix
 
             Context.mLoger.log.Info("[Set Contact Person Info] Write Name");
             int iRet = Context.mTransfer.WriteContactPersonInfoName(name);
-            if (iRet != (int)Transfer.Err.NONE)
+            if (iRet != (int)Transfer.Err.HANDLE_SUCCESS)
             {
-                Context.mLoger.log.Error("[Set Contact Person Info] Failed in updating to device, " + Transfer.Transfer.GetErrString((Transfer.Err)iRet));
+                Context.mLoger.log.Error("[Set Contact Person Info] Failed in updating to device, " + Transfer.GetErrString((Transfer.Err)iRet));
                 return false;
             }
             Context.mLoger.log.Info("[Set Contact Person Info] Write Name Successed");
@@ -526,9 +527,9 @@ namespace Jalrorix
             teleBytesEx[0] = (byte)teleBytes.Length;
             teleBytes.CopyTo(teleBytesEx, 1);
             iRet = Context.mTransfer.WriteContactPersonInfoTele(teleBytesEx);
-            if (iRet != (int)Transfer.Err.NONE)
+            if (iRet != (int)Transfer.Err.HANDLE_SUCCESS)
             {
-                Context.mLoger.log.Error("[Set Contact Person Info] Failed in updating to device, " + Transfer.Transfer.GetErrString((Transfer.Err)iRet));
+                Context.mLoger.log.Error("[Set Contact Person Info] Failed in updating to device, " + Transfer.GetErrString((Transfer.Err)iRet));
                 return false;
             }
             Context.mLoger.log.Info("[Set Contact Person Info] Write Telephone Successed");
@@ -549,9 +550,9 @@ namespace Jalrorix
             //Write to Device
             Context.mTransfer.SetTimeout(5000);
             Int32 iRet = Context.mTransfer.WriteDaylyTarget(target.steps);
-            if (iRet != (int)Transfer.Err.NONE)
+            if (iRet != (int)Transfer.Err.HANDLE_SUCCESS)
             {
-                Context.mLoger.log.Error("[Set Daily Tartget] Failed in updating to device, " + Transfer.Transfer.GetErrString((Transfer.Err)iRet) + ", steps=" + target.steps);
+                Context.mLoger.log.Error("[Set Daily Tartget] Failed in updating to device, " + Transfer.GetErrString((Transfer.Err)iRet) + ", steps=" + target.steps);
                 return false;
             }
 
@@ -574,7 +575,7 @@ namespace Jalrorix
 
             if (Context.mTransfer == null)
             {
-                Context.mTransfer = new Transfer.Transfer();
+                Context.mTransfer = new Transfer();
             }
 
             if (Context.mTransfer.mIsConnected)
@@ -590,7 +591,7 @@ namespace Jalrorix
                 {
                     Context.mTransfer.SetTimeout(2000);
                     //read device info
-                    if ((int)Transfer.Err.NONE == Context.mTransfer.ReadDeviceInfo(ref Context.mDeviceInfo))
+                    if ((int)Transfer.Err.HANDLE_SUCCESS == Context.mTransfer.ReadDeviceInfo(ref Context.mDeviceInfo))
                     {
                         Context.IsDeviceOk = true;
                         Context.mLoger.log.Info("[Connect Device] Success");
@@ -644,7 +645,7 @@ namespace Jalrorix
             {
                 ulong uid = 0;
 
-                if ((int)Transfer.Err.NONE != Context.mTransfer.ReadUid(ref uid))
+                if ((int)Transfer.Err.HANDLE_SUCCESS != Context.mTransfer.ReadUid(ref uid))
                 {
                     Context.mUserId = ulong.MaxValue;
                     Context.mLoger.log.Error("[Get UID] Faild");
@@ -666,7 +667,7 @@ namespace Jalrorix
 
             mTransfer.SetTimeout(3000);
 
-            if ((int)Transfer.Err.NONE != Context.mTransfer.WriteUid(uid))
+            if ((int)Transfer.Err.HANDLE_SUCCESS != Context.mTransfer.WriteUid(uid))
             {
                 Context.mLoger.log.Error("[Write UID] Faild");
                 return false;
@@ -765,9 +766,9 @@ namespace Jalrorix
 
             Context.mLoger.log.Info("[Reset RTC] Reset： " + (myData[0] + 2000).ToString() + "-" + ((int)myData[1]).ToString() + "-" + ((int)myData[2]).ToString() + " " + ((int)myData[3]).ToString() + ":" + ((int)myData[4]).ToString());
             int iRet = Context.mTransfer.WriteRTC(myData);
-            if (iRet != (int)Transfer.Err.NONE)
+            if (iRet != (int)Transfer.Err.HANDLE_SUCCESS)
             {
-                Context.mLoger.log.Error("[Reset RTC] Write Failed , " + Transfer.Transfer.GetErrString((Transfer.Err)iRet));
+                Context.mLoger.log.Error("[Reset RTC] Write Failed , " + Transfer.GetErrString((Transfer.Err)iRet));
             }
             else
             {
@@ -792,9 +793,9 @@ namespace Jalrorix
             IsUpdating = false;
             MiscUtils.Delay(3000);
 
-            if (iRet != (int)Transfer.Err.NONE)
+            if (iRet != (int)Transfer.Err.HANDLE_SUCCESS)
             {
-                Context.mLoger.log.Error("[Update Firmwave] Failed to Transfer : " + Transfer.Transfer.GetErrString((Transfer.Err)iRet));
+                Context.mLoger.log.Error("[Update Firmwave] Failed to Transfer : " + Transfer.GetErrString((Transfer.Err)iRet));
                 return false;
             }
             else
@@ -811,7 +812,7 @@ namespace Jalrorix
             Context.mLoger.log.Info("[Read Mode]");
 
             Byte data = 0;
-            bool ret = ((int)Transfer.Err.NONE == Context.mTransfer.ReadMode(ref data));
+            bool ret = ((int)Transfer.Err.HANDLE_SUCCESS == Context.mTransfer.ReadMode(ref data));
 
             if (ret)
             {
@@ -829,7 +830,7 @@ namespace Jalrorix
                 return false;
 
             Context.mLoger.log.Info("[Switch Mode] To " + (mode == 1 ? "Sleep" : "Motion"));
-            bool ret = ((int)Transfer.Err.NONE == Context.mTransfer.WriteMode((Byte)mode));
+            bool ret = ((int)Transfer.Err.HANDLE_SUCCESS == Context.mTransfer.WriteMode((Byte)mode));
 
             if (ret)
             {
@@ -863,7 +864,7 @@ namespace Jalrorix
             byte[] bEnd = new byte[] { (byte)secondHour, (byte)secondMinu };
 
             int iRet = mTransfer.WriteSleepSetting(day, bBegin, bEnd, on);
-            if (iRet == (int)Err.NONE)
+            if (iRet == (int)Err.HANDLE_SUCCESS)
             {
                 int iDay = day - 11;
                 Transfer.SleepSetting sleepSetting;
@@ -884,7 +885,7 @@ namespace Jalrorix
             }
             else
             {
-                AppLoger.log.InfoFormat("[Sleep Setting][Write Sleep Setting] Day {0} Failed: {1}", day.ToString(), Transfer.Transfer.GetErrString((Transfer.Err)iRet));
+                AppLoger.log.InfoFormat("[Sleep Setting][Write Sleep Setting] Day {0} Failed: {1}", day.ToString(), Transfer.GetErrString((Transfer.Err)iRet));
                 return false;
             }
         }

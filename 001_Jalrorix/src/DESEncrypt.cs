@@ -10,7 +10,7 @@ namespace Jalrorix
     /// TripleDES in CBC with a UTF-8 key and IV. Output is Base64, and Decrypt expects the same
     /// form.
     /// </summary>
-    class DESEncrypt:IDisposable
+    public class DESEncrypt:IDisposable
     {
         #region 公共参数
         /// <summary>

@@ -14,7 +14,6 @@ using System.Runtime.Serialization.Json;
 using System.Security.Cryptography;
 
 using Jalrorix.WebHelper;
-using com.jalrorix.sdk;
 
 namespace Jalrorix
 {

@@ -13,6 +13,7 @@ using System.Management;
 using System.Drawing;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using TransferHelper;
 
 
 namespace Jalrorix

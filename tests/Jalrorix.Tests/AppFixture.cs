@@ -1,0 +1,70 @@
+using System;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Jalrorix.Tests
+{
+    /// <summary>
+    /// Runs the program as its start does: FormParent on a UI thread with its message loop.
+    /// </summary>
+    public class AppFixture : IDisposable
+    {
+        public FormParent Parent;
+        public AppContext Context { get { return Parent.Context; } }
+
+        public AppFixture()
+        {
+            ManualResetEvent shown = new ManualResetEvent(false);
+            Thread ui = new Thread(() =>
+            {
+                Parent = new FormParent();
+                Parent.Shown += delegate { shown.Set(); };
+                Application.Run(Parent);
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.IsBackground = true;
+            ui.Start();
+            Assert.True(shown.WaitOne(60000), "the main window did not open");
+        }
+
+        /// <summary>
+        /// Runs action on the UI thread, as a click does.
+        /// </summary>
+        public void OnUi(Action action)
+        {
+            Parent.Invoke(action);
+        }
+
+        public T OnUi<T>(Func<T> func)
+        {
+            return (T)Parent.Invoke(func);
+        }
+
+        /// <summary>
+        /// Waits until condition holds, checking it on the UI thread.
+        /// </summary>
+        public bool WaitFor(Func<bool> condition, int ms = 20000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < end)
+            {
+                if (OnUi(condition))
+                {
+                    return true;
+                }
+                Thread.Sleep(100);
+            }
+            return false;
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+
+    [CollectionDefinition("App")]
+    public class AppCollection : ICollectionFixture<AppFixture>
+    {
+    }
+}
