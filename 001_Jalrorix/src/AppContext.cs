@@ -974,27 +974,27 @@ namespace Jalrorix
                 return false;
             }
 
-            if (!((JObject)resultJtoken)["status"].ToString().Equals("\"true\""))
+            if (!((JObject)resultJtoken)["status"].ToString(Formatting.None).Equals("\"true\""))
             {
                 Context.mLoger.log.Error("[Login Server] Login Failed with code: " + ((JObject)resultJtoken)["code"]);
 
-                if (((JObject)resultJtoken)["code"].ToString().Equals("\"0105\"") || ((JObject)resultJtoken)["code"].ToString().Equals("\"0110\""))
+                if (((JObject)resultJtoken)["code"].ToString(Formatting.None).Equals("\"0105\"") || ((JObject)resultJtoken)["code"].ToString(Formatting.None).Equals("\"0110\""))
                 {
                     Context.LoginErrMessage = AppContext.GetString("FormLoginNoneExistName");
                 }
-                else if (((JObject)resultJtoken)["code"].ToString().Equals("\"0106\""))
+                else if (((JObject)resultJtoken)["code"].ToString(Formatting.None).Equals("\"0106\""))
                 {
                     Context.LoginErrMessage = AppContext.GetString("FormWrongPassWord");
                 }
-                else if (((JObject)resultJtoken)["code"].ToString().Equals("\"0108\""))
+                else if (((JObject)resultJtoken)["code"].ToString(Formatting.None).Equals("\"0108\""))
                 {
                     Context.LoginErrMessage = AppContext.GetString("FormLoginNotActivate");
                 }
-                else if (((JObject)resultJtoken)["code"].ToString().Equals("\"0109\""))
+                else if (((JObject)resultJtoken)["code"].ToString(Formatting.None).Equals("\"0109\""))
                 {
                     Context.LoginErrMessage = AppContext.GetString("FormLoginNotActivateEx");
                 }
-                else if(((JObject)resultJtoken)["code"].ToString().Equals("\"0137\""))
+                else if(((JObject)resultJtoken)["code"].ToString(Formatting.None).Equals("\"0137\""))
                 {
                     Context.LoginErrMessage = AppContext.GetString("FormLoginNickNameRepeat");
                 }

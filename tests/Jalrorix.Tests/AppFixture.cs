@@ -1,4 +1,6 @@
 using System;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -6,15 +8,25 @@ using Xunit;
 namespace Jalrorix.Tests
 {
     /// <summary>
-    /// Runs the program as its start does: FormParent on a UI thread with its message loop.
+    /// Runs the program as its start does: FormParent on a UI thread with its message loop,
+    /// pointed at the web-server stand-in.
     /// </summary>
     public class AppFixture : IDisposable
     {
         public FormParent Parent;
         public AppContext Context { get { return Parent.Context; } }
+        public Stubs.WebServer Server;
 
         public AppFixture()
         {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            Server = new Stubs.WebServer(port, null);
+            Server.Start();
+            Environment.SetEnvironmentVariable("JALRORIX_SERVER", "http://127.0.0.1:" + port);
+
             ManualResetEvent shown = new ManualResetEvent(false);
             Thread ui = new Thread(() =>
             {
@@ -60,6 +72,7 @@ namespace Jalrorix.Tests
 
         public void Dispose()
         {
+            Server.Stop();
         }
     }
 

@@ -45,6 +45,12 @@ namespace Jalrorix.WebHelper
         {
             get
             {
+                // The JALRORIX_SERVER setting points the tool at another server, such as the stand-in.
+                string server = Environment.GetEnvironmentVariable("JALRORIX_SERVER");
+                if (!string.IsNullOrEmpty(server))
+                {
+                    return server;
+                }
                 string lang = LangguageHelper.GetLang();
                 string[] domName = "zh-CHT".Equals(lang) ? DOMNAMET : DOMNAMES;
                 return domName[MiscUtils.APPMinorVersion];
@@ -87,7 +93,7 @@ namespace Jalrorix.WebHelper
                     mErrCode = ERR_UNEXCPECTDATA;
                     return null;
                 }
-                if (serverResult["status"].ToString().Equals("\"true\""))
+                if (serverResult["status"].ToString(Newtonsoft.Json.Formatting.None).Equals("\"true\""))
                 {
                     mErrCode = null;
                     return serverResult;
@@ -95,7 +101,7 @@ namespace Jalrorix.WebHelper
 
                 try
                 {
-                    mErrCode = serverResult["code"].ToString();
+                    mErrCode = serverResult["code"].ToString(Newtonsoft.Json.Formatting.None);
                 }
                 catch { }
                 return null;
