@@ -110,6 +110,8 @@ namespace TransferHelper
         public byte[] GetRecvBytes(int index,int len)
         {
           byte[] ret = new byte[len];
+          // A frame starting near the end gives an index past it: one wrap is undone, as in GetRecvByte.
+          if (index >= mInLen) index -= mInLen;
           // A read past the end continues from index 0. Index 2990 with len 20 takes 10 bytes from
           // the tail and 10 from the head.
           if (index + len > mInLen)
