@@ -4,22 +4,24 @@ using System.Globalization;
 namespace Jalrorix
 {
     /// <summary>
-    /// The language of the tool follows the system's: "zh-CHT" on a Traditional Chinese system,
-    /// "zh-CHS" (the tool's default) on any other.
+    /// The language of the system when the tool has its strings (Lang/String.resx, Simplified
+    /// Chinese), or null, for which the callers take the tool's default, "zh-CHS".
     /// </summary>
     public static class LangguageHelper
     {
+        private static readonly string[] SIMPLIFIED = new string[] { "zh-CN", "zh-SG", "zh-Hans", "zh-CHS" };
+
         public static string GetLang()
         {
             string name = CultureInfo.InstalledUICulture.Name;
-            foreach (string traditional in new string[] { "zh-TW", "zh-HK", "zh-MO", "zh-Hant", "zh-CHT" })
+            foreach (string culture in SIMPLIFIED)
             {
-                if (name.StartsWith(traditional, StringComparison.OrdinalIgnoreCase))
+                if (name.StartsWith(culture, StringComparison.OrdinalIgnoreCase))
                 {
-                    return "zh-CHT";
+                    return "zh-CHS";
                 }
             }
-            return "zh-CHS";
+            return null;
         }
     }
 }

@@ -807,7 +807,7 @@ namespace Jalrorix
             string lanStr = LangguageHelper.GetLang();
             // Traditional Chinese glyphs are looked up through a BIG5 index file. All other UI
             // languages use a GB2312 glyph table whose position is computed directly.
-            if (lanStr.Equals("zh-CHT"))
+            if ("zh-CHT".Equals(lanStr))
             {
                 if (WriteChineseofNameCHT(chiIndex, charList, X) != (int)Err.HANDLE_SUCCESS)
                 {
