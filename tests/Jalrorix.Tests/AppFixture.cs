@@ -16,6 +16,7 @@ namespace Jalrorix.Tests
         public FormParent Parent;
         public AppContext Context { get { return Parent.Context; } }
         public Stubs.WebServer Server;
+        public string FirstForm;
 
         public AppFixture()
         {
@@ -38,6 +39,8 @@ namespace Jalrorix.Tests
             ui.IsBackground = true;
             ui.Start();
             Assert.True(shown.WaitOne(60000), "the main window did not open");
+            Assert.True(WaitFor(() => Context.mCurrentForm != null), "no screen was shown");
+            FirstForm = OnUi(() => Context.mCurrentForm.Name);
         }
 
         /// <summary>

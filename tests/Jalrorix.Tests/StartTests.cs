@@ -17,7 +17,7 @@ namespace Jalrorix.Tests
         [Fact]
         public void ProgramOpensOnFormStartWithItsTexts()
         {
-            Assert.True(App.WaitFor(() => App.Context.mCurrentForm != null && App.Context.mCurrentForm.Name == "FormStart"));
+            Assert.Equal("FormStart", App.FirstForm);
             Assert.Equal("Jalrorix", App.OnUi(() => App.Parent.Text));
             foreach (Form form in new[] { App.Context.GetForm("FormStart"), App.Context.GetForm("FormRegister") })
             {
