@@ -16,7 +16,6 @@ namespace Jalrorix
             mHint.ForeColor = Color.Gray;
             mHint.BackColor = Color.Transparent;
             mHint.AutoSize = false;
-            mHint.Dock = DockStyle.Fill;
             mHint.TextAlign = ContentAlignment.MiddleLeft;
             mHint.Click += delegate { Focus(); };
             Controls.Add(mHint);
@@ -36,6 +35,15 @@ namespace Jalrorix
         {
             mHint.Visible = TextLength == 0;
             base.OnTextChanged(e);
+        }
+
+        /// <summary>
+        /// The hint stays inside the border, which it would otherwise hide.
+        /// </summary>
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            mHint.Bounds = new Rectangle(2, 2, Math.Max(0, ClientSize.Width - 4), Math.Max(0, ClientSize.Height - 4));
+            base.OnSizeChanged(e);
         }
 
         protected override void OnFontChanged(EventArgs e)
