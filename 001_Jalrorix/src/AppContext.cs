@@ -1051,6 +1051,7 @@ namespace Jalrorix
 
             FormMain formMain = Context.GetForm(FormName.STR_FormMain) as FormMain;
             formMain.SetNickNameLabel(Context.mUserInfo.nickName);
+            formMain.DoDevicePlugEvent(Context.IsDeviceOk);
             this.IsLogined = true;
             this.GetLastSyncTime();
             this.TrySendUpdateDateToServer(3);
@@ -2083,6 +2084,10 @@ namespace Jalrorix
 
         public void ShowForm(string name)
         {
+            if (name == FormName.STR_FormMain && (this.GetForm(name) as FormMain).TakeNewDeviceOffer())
+            {
+                name = "FormWelcome";
+            }
             Form newForm = this.GetForm(name);
 
             if (newForm != null)

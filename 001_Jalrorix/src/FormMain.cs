@@ -67,6 +67,25 @@ namespace Jalrorix
             {
                 lab_Mode.Text = string.Empty;
             }
+            mCheckNewDevice = isPlugIn;
+            if (Context.mCurrentForm == this && TakeNewDeviceOffer())
+            {
+                Context.ShowForm("FormWelcome");
+            }
+        }
+
+        /// <summary>
+        /// Set by a plug-in or a sign-in; the band is then offered for binding (FormWelcome) once,
+        /// now or the next time FormMain is shown, if its UID is not the signed-in account's id.
+        /// </summary>
+        private bool mCheckNewDevice = false;
+
+        public bool TakeNewDeviceOffer()
+        {
+            bool offer = mCheckNewDevice && Context.IsDeviceOk && Context.mUserDevInfo != null
+                && Context.mUserId.ToString() != Context.mUserDevInfo.userid;
+            mCheckNewDevice = false;
+            return offer;
         }
 
         public void ShowErrorResult(string ErrorInfo)

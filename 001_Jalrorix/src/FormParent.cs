@@ -59,6 +59,10 @@ namespace Jalrorix
         private void DoConnectDevice()
         {
             Context.ConnectDevice();
+            if (Context.IsDeviceOk)
+            {
+                (Context.GetForm("FormMain") as FormMain).DoDevicePlugEvent(true);
+            }
         }
 
         private void ShowLoginFormThread(object obj)
