@@ -258,13 +258,13 @@ namespace Jalrorix
         }
         private void NetworkChange_NetworkAvailabilityChanged(object sender, NetworkAvailabilityEventArgs e)
         {
-            // The label is hidden only if it still shows that exact translated text, so other
+            // The banner is hidden only if it still shows that exact translated text, so other
             // error messages stay visible when the network returns.
             if (this.Visible == true && e.IsAvailable && lab_ErrorInfo.Visible && lab_ErrorInfo.Text == AppContext.GetString("FormSetPersonalInfoBadNetwork"))
             {
                 this.Invoke(new EventHandler(delegate
                 {
-                    lab_ErrorInfo.Visible = false;
+                    panel_Error.Visible = false;
                 }));
             }
         }
