@@ -207,6 +207,7 @@ namespace Jalrorix
                 Context.GetShowDesignLightFromServer();
                 Context.GetShowDesignReLightFromServer();
                 Context.GetShowDesignRollingFromServer();
+                Context.mShowType = Context.mWebApi.GetShowType(Context.mUserDevInfo.userid);
                 Context.ShowForm("FormShowDesign");
             });
         }
