@@ -27,6 +27,9 @@ namespace Jalrorix.Tests
             Server = new Stubs.WebServer(port, null);
             Server.Start();
             Environment.SetEnvironmentVariable("JALRORIX_SERVER", "http://127.0.0.1:" + port);
+            // LoginServer looks the city up on an outside site: its request goes to a closed
+            // port here, while the stand-in on this machine is reached directly.
+            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:9", true);
 
             ManualResetEvent shown = new ManualResetEvent(false);
             Thread ui = new Thread(() =>
