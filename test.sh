@@ -4,7 +4,8 @@ set -euo pipefail
 cd "$(dirname "$0")"
 source ./build.sh
 out=tests/Jalrorix.Tests/bin/Debug/net48
-cp ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.* "$out/"
+packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
+cp "$packages"/xunit.runner.console/2.9.3/tools/net472/xunit.* "$out/"
 export MONO_IOMAP=all
 run=(mono "$out/xunit.console.exe" "$out/Jalrorix.Tests.dll"
   tests/TransferHelper.Tests/bin/Debug/net48/TransferHelper.Tests.dll -noappdomain -parallel none "$@")
