@@ -197,6 +197,7 @@ namespace Jalrorix
                             CurrentReSendTime++;
                             ReSendOnePackImageData();
                         }
+                        break;
                     }
                     else
                     {
@@ -213,8 +214,8 @@ namespace Jalrorix
                             SendPrecent = ProgressBar;
                         }
                     }
-                    // This branch also runs after a resend or a max-resend failure, sending
-                    // another packet or the finish flag anyway.
+                    // Reached only on a checksum match: a resend or a max-resend failure waits
+                    // above instead.
                     if (FileSeek < FileLen)
                     {
                         SendOnePackImageData();
