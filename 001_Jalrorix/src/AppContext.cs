@@ -1665,7 +1665,9 @@ namespace Jalrorix
             bool updateRet = false;
             String msg = "Unknow Error";
 
+            Context.UnSetUpdateFormState();
             Context.ShowUpdateForm();
+            Context.CheckUpdateFormState();
 
             if (posStart > 0)
             {
@@ -1769,7 +1771,9 @@ namespace Jalrorix
             DownloadCallBackFunc downloadCallback = new DownloadCallBackFunc(SetDownloadFormProgressBar);
             GC.KeepAlive(downloadCallback);
 
+            Context.UnSetUpdateFormState();
             Context.ShowDownloadForm();
+            Context.CheckUpdateFormState();
             bool ret = Context.mWebApi.DownloadFile(fileUrl, SaveFileName, downloadCallback);
             Context.mLoger.log.Debug("[Download Pctool ZipFile] " + (ret ? "Success" : "fail"));
             ret = ret && Context.mWebApi.CheckMD5(mNewSoftwareInfo.SftMd5.Replace("\"", ""), SaveFileName);
@@ -1829,7 +1833,6 @@ namespace Jalrorix
                         }
                     }
                 }
-                fileWriter.Write(fileWriter.BaseStream);
 
                 ret = true;
             }
