@@ -1666,7 +1666,9 @@ namespace Jalrorix
             bool updateRet = false;
             String msg = "Unknow Error";
 
+            Context.UnSetUpdateFormState();
             Context.ShowUpdateForm();
+            Context.CheckUpdateFormState();
 
             if (posStart > 0)
             {
@@ -1770,7 +1772,9 @@ namespace Jalrorix
             DownloadCallBackFunc downloadCallback = new DownloadCallBackFunc(SetDownloadFormProgressBar);
             GC.KeepAlive(downloadCallback);
 
+            Context.UnSetUpdateFormState();
             Context.ShowDownloadForm();
+            Context.CheckUpdateFormState();
             bool ret = Context.mWebApi.DownloadFile(fileUrl, SaveFileName, downloadCallback);
             Context.mLoger.log.Debug("[Download Pctool ZipFile] " + (ret ? "Success" : "fail"));
             ret = ret && Context.mWebApi.CheckMD5(mNewSoftwareInfo.SftMd5.Replace("\"", ""), SaveFileName);
@@ -1830,7 +1834,6 @@ namespace Jalrorix
                         }
                     }
                 }
-                fileWriter.Write(fileWriter.BaseStream);
 
                 ret = true;
             }
