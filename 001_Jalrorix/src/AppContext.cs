@@ -1862,6 +1862,8 @@ namespace Jalrorix
                 {
                     start.Refresh();
                 }
+                // The client closes once the installer is on screen, as the confirmation says.
+                mFormParent.Invoke(new EventHandler(delegate { mFormParent.Close(); }));
             }
         }
 
