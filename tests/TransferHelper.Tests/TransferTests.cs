@@ -74,9 +74,59 @@ namespace TransferHelper.Tests
         {
             Transfer.DeviceInfo info = new Transfer.DeviceInfo();
             Assert.Equal((int)Transfer.Err.TIME_OUT, transfer.ReadDeviceInfo(ref info));
+            // A time-out of a record read or of an image's start leaves the next request free.
+            Assert.Equal((int)Transfer.Err.TIME_OUT, transfer.ReadMotionRecord(new byte[5], null));
+            Assert.Equal((int)Transfer.Err.TIME_OUT, Within(() => transfer.SendUpdateImage(Image(), null)));
 
             FeedLater(new byte[] { 0x5a, 0x19, 0x02 });
             Assert.Equal((int)Transfer.Err.UNKNOW_RESULT, transfer.WriteDaylyTarget(8000));
+
+            // The second packet of the diag device info never comes.
+            transfer.mMode = Transfer.Flag.FLAG_DIAG;
+            List<byte> first = new List<byte> { 0x5a, 0x00, 0x01 };
+            first.AddRange(Encoding.ASCII.GetBytes("JR0123456789"));
+            first.AddRange(Encoding.ASCII.GetBytes("12"));
+            FeedLater(first.ToArray());
+            Transfer.DiagDeviceInfo diag = new Transfer.DiagDeviceInfo();
+            Assert.Equal((int)Transfer.Err.TIME_OUT, Within(() => transfer.DiagTestReadDeviceInfo(ref diag)));
+            Assert.Equal("JR0123456789", diag.deviceId);
+        }
+
+        [Fact]
+        public void ImageUploadFailsOnABadChecksumAndTheNextUploadIsSent()
+        {
+            // The band acknowledges the start and the only packet at once.
+            FeedLater(new byte[] { 0x5a, 0x1c, 0x30, 0x5a, 0x1c, 0x31, 0, 0 });
+            Assert.Equal((int)Transfer.Err.WRITE_FAILED, Within(() => transfer.SendUpdateImage(Image(), null)));
+
+            int sum = 0x01 + 0x0c + 0x26 + 8 * 7;
+            FeedLater(new byte[] { 0x5a, 0x1c, 0x30, 0x5a, 0x1c, 0x31, (byte)sum, (byte)(sum >> 8) });
+            List<int> progress = new List<int>();
+            Assert.Equal((int)Transfer.Err.HANDLE_SUCCESS, Within(() => transfer.SendUpdateImage(Image(), p => { progress.Add(p[0]); return 0; })));
+            Assert.Equal(new[] { 100 }, progress);
+        }
+
+        /// <summary>
+        /// An 8-byte image of sevens, written once.
+        /// </summary>
+        private static string Image()
+        {
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "transfer-image.bin");
+            System.IO.File.WriteAllBytes(path, new byte[] { 7, 7, 7, 7, 7, 7, 7, 7 });
+            return path;
+        }
+
+        /// <summary>
+        /// Runs a call that may hang, for at most 10 s.
+        /// </summary>
+        private static int Within(Func<int> call)
+        {
+            int result = -1;
+            Thread thread = new Thread(() => result = call());
+            thread.IsBackground = true;
+            thread.Start();
+            Assert.True(thread.Join(10000), "the call did not return");
+            return result;
         }
 
         private static byte[] Record(int i)

@@ -435,7 +435,8 @@ namespace TransferHelper {
 									isSendComplete = true;
 								}
 							} else {
-								sendedLen += ONE_PACK_BUF_LEN;
+								// A short last packet counts its own bytes, so the percent ends at 100.
+								sendedLen += Math.Min(ONE_PACK_BUF_LEN, allLen - sendedLen);
 								reSendTime = 0;
 								isNeedResend = false;
 
@@ -505,8 +506,8 @@ namespace TransferHelper {
 					mIsRecvRespone = true;
 
 					// Blocks the uart thread until the requesting side sets mIsHandleComplete. The
-					// timer is also stopped here, so no further timeout covers the reader.
-					WaitResponse(ref mIsHandleComplete);
+					// timer is left to the reader, which re-arms it for the next packet.
+					WaitBool(true, ref mIsHandleComplete, ref mIsConnected);
 
 					break;
 
@@ -535,7 +536,7 @@ namespace TransferHelper {
 
 					mIsRecvRespone = true;
 
-					WaitResponse(ref mIsHandleComplete);
+					WaitBool(true, ref mIsHandleComplete, ref mIsConnected);
 					break;
 
 				case 0x81:
@@ -655,6 +656,7 @@ namespace TransferHelper {
 			if(WaitResponse(false, ref mIsReadingRecord) != (int)Err.HANDLE_SUCCESS) { // false is mean wait mIsReadingRecord set to flase
 				result = (int)Err.TIME_OUT;
 				Console.WriteLine("[Read Motion Record] " + GetErrString((Err)result));
+				mIsRecvRespone = true; // restore value, as WaitResponse() does
 				return result;
 			}
 
@@ -685,6 +687,7 @@ namespace TransferHelper {
 			if(WaitResponse(false, ref mIsReadingRecord) != (int)Err.HANDLE_SUCCESS) { // false is mean wait mIsReadingRecord set to flase
 				result = (int)Err.TIME_OUT;
 				Console.WriteLine("[Read Sleep Record] " + GetErrString((Err)result));
+				mIsRecvRespone = true; // restore value, as WaitResponse() does
 				return result;
 			}
 
@@ -696,6 +699,7 @@ namespace TransferHelper {
 		public int SendUpdateImage(string filePath, CallBackFunc callBackFunc) 
 		{
 			sendedPercent = 0;
+			reSendTime = 0;
 			if(!mIsRecvRespone) {
 				return (int)Err.BAD_TIME;
 			}
@@ -732,6 +736,10 @@ namespace TransferHelper {
 			Console.WriteLine("[Send Update Image] File Path = " + filePath + ", Length = " + allLen);
 
 			isStartSend = false;
+			// Cleared before the start indication: the receive callback may send and confirm every
+			// packet before the wait below returns.
+			isSendComplete = false;
+			isNeedResend = false;
 			SendRequset(sendImageData, index); // send start indication
 
 			sendedLen = 0;
@@ -739,12 +747,11 @@ namespace TransferHelper {
 			int result = WaitResponse(ref isStartSend);
 			if(result == (int)Err.TIME_OUT) {
 				Console.WriteLine("[Send Update Image] " + GetErrString((Err)result));
+				mIsRecvRespone = true; // restore value
 				return result;
 			}
 
 			// Start to recv the pack index, data, and check sum
-			isSendComplete = false;
-			isNeedResend = false;
 			Console.WriteLine("[Send Update Image] Start send update image");
 
 			double t0 = (DateTime.Now - DateTime.Parse("1900-01-01")).TotalMilliseconds;
@@ -758,6 +765,7 @@ namespace TransferHelper {
 			if(isNeedResend) {
 				result = (int)Err.WRITE_FAILED;
 				Console.WriteLine("[Send Update Image] Re-send times is Max" + GetErrString(Err.TIME_OUT));
+				mIsRecvRespone = true; // restore value
 				return result;
 			}
 
@@ -1039,8 +1047,10 @@ namespace TransferHelper {
 
 			// The reply comes in two packets. Clearing mIsRecvRespone starts the second wait, and
 			// setting mIsHandleComplete releases the uart thread blocked after the first packet.
+			// The timer, stopped by the first wait, runs again for the second.
 			mIsRecvRespone = false;
 			mIsHandleComplete = true;
+			StartTimer(true);
 
 			wait = WaitResponse();
 			if(wait == (int)Err.TIME_OUT) {
@@ -1122,6 +1132,7 @@ namespace TransferHelper {
 				}
 			} catch(Exception e) {
 				Console.WriteLine("[Read Run In Result] " + e.Message);
+				mIsHandleComplete = true;
 
 				return (int)Err.UNDEFINE_ERR;
 			}
@@ -1131,6 +1142,7 @@ namespace TransferHelper {
 				mPacketIndex++;
 				mIsRecvRespone = false;
 				mIsHandleComplete = true;
+				StartTimer(true);
 				wait = WaitResponse();
 				if(wait == (int)Err.TIME_OUT) {
 					Console.WriteLine("[Read Run In Result] " + GetErrString(Err.TIME_OUT));
@@ -1145,6 +1157,7 @@ namespace TransferHelper {
 					}
 				} catch(Exception e) {
 					Console.WriteLine("[Read Run In Result] " + e.Message);
+					mIsHandleComplete = true;
 
 					return (int)Err.UNDEFINE_ERR;
 				}

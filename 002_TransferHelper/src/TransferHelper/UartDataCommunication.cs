@@ -17,7 +17,7 @@ namespace TransferHelper
         private int mEndInBufIndex;
         private int mInBufhandleLeft;
         private SerialDataReceivedEventHandler mDataReceivedHander;
-        private bool mIsHandling;
+        private int mIsHandling; // 1 while a handling pass runs
         /// <summary>
         /// Gets the ring buffer, the start of unread data and the unread count, and returns the
         /// number of bytes consumed.
@@ -46,6 +46,8 @@ namespace TransferHelper
             {
               Console.WriteLine("[Uart] Failed to SetSerialPort : Threads haved been started");  
             }
+            // The handler leaves the old port; StartThread attaches it to the new one.
+            mSerialPort.DataReceived -= mDataReceivedHander;
             mSerialPort = port;
             mIsConnected = true;
             mIsThreadStart = false;
@@ -175,7 +177,8 @@ namespace TransferHelper
                   Array.Copy(tempBuf, 0, mInBuf, mEndInBufIndex, len);
                   mEndInBufIndex += len;
               }
-              mInBufhandleLeft += len;
+              // The handler thread lowers the count at the same time, so both sides add atomically.
+              Interlocked.Add(ref mInBufhandleLeft, len);
               Thread HandleRecvDataThread = new Thread(HandleRecvData);
               HandleRecvDataThread.Start();
           }
@@ -187,17 +190,16 @@ namespace TransferHelper
 
         private void HandleRecvData()
         {
-              // No pass starts while another is running. Unhandled bytes stay counted in
-              // mInBufhandleLeft.
-              if (mInBufhandleLeft > 0 && handleRecvDataCB != null && !mIsHandling)
+              // No pass starts while another is running: the busy flag is taken atomically.
+              // Unhandled bytes stay counted in mInBufhandleLeft.
+              if (mInBufhandleLeft > 0 && handleRecvDataCB != null && Interlocked.CompareExchange(ref mIsHandling, 1, 0) == 0)
               {
-                  mIsHandling = true;
                   int len = 0;
                   // The callback returns how many bytes it consumed. Zero or less ends the pass
                   // and leaves the rest counted for a later event.
                   while ((len = handleRecvDataCB(ref mInBuf,ref mInBufCurrentIndex,ref mInBufhandleLeft)) > 0)
                   {
-                      mInBufhandleLeft -= len;
+                      Interlocked.Add(ref mInBufhandleLeft, -len);
                       mInBufCurrentIndex += len;
                       if (mInBufCurrentIndex >= mInLen)
                       {
@@ -206,7 +208,7 @@ namespace TransferHelper
                       if (mInBufhandleLeft == 0)
                           break;
                   }
-                  mIsHandling = false;
+                  mIsHandling = 0;
               }
         }
     }
