@@ -253,16 +253,21 @@ namespace Jalrorix
 
         public static void AwakeEventLoop(MyEvent myEvent)
         {
-            EventQueue.Enqueue(myEvent);
-            AppLoger.log.Info("[Event Handler] Add Events, Event : " + EventQueue.Count);
-            if(eventLocked == true)
+            // The flag is taken here, under the queue's lock, so a second call made before the
+            // loop thread runs does not start a second loop.
+            lock (EventQueue)
             {
-                return;
+                EventQueue.Enqueue(myEvent);
+                AppLoger.log.Info("[Event Handler] Add Events, Event : " + EventQueue.Count);
+                if (eventLocked == true)
+                {
+                    return;
+                }
+                eventLocked = true;
             }
 
             Thread thread = new Thread(() =>
             {
-                eventLocked = true;
                 AppLoger.log.Info("[Event Handler] Start Event Loop, Event : " + EventQueue.Count);
                 while (EventQueue.Count != 0)
                 {
@@ -319,6 +324,21 @@ namespace Jalrorix
 
             try
             {
+                string[] server = serverVersion.Split('.');
+                string[] device = deviceVersion.Split('.');
+                // Versions of the same form are compared part by part as numbers, so 1.0.10 is
+                // newer than 1.0.9.
+                if (server.Length == device.Length)
+                {
+                    for (int i = 0; i < server.Length; i++)
+                    {
+                        if (int.Parse(server[i]) != int.Parse(device[i]))
+                        {
+                            return int.Parse(server[i]) > int.Parse(device[i]);
+                        }
+                    }
+                    return false;
+                }
                 string temp1 = serverVersion.Replace(".", "");
                 string temp2 = deviceVersion.Replace(".", "");
                 iResult = (temp1).CompareTo(temp2);
@@ -1067,6 +1087,7 @@ namespace Jalrorix
                 Stream stream = response.GetResponseStream();
                 StreamReader reader = new StreamReader(stream, Encoding.Default);
                 string html = reader.ReadToEnd();
+                response.Close();
 
                 string whereisMyIp1 = html;
                 string whereisMyIp2 = whereisMyIp1.Substring(whereisMyIp1.IndexOf("<div class=\"showbig\">"), whereisMyIp1.Length - whereisMyIp1.IndexOf("<div class=\"showbig\">"));
@@ -1218,9 +1239,12 @@ namespace Jalrorix
             {
                 Context.mLoger.log.Info("[Update version update date] " + item + ", " + DateTime.Now.ToString());
                 long millsTime = (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalMilliseconds;
-                iniFile.WriteIni(item, "version", version);
-                iniFile.WriteIni(item, "date", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
-                Context.mWebApi.SendVersionUpdateDate(Context.mUserDevInfo.userid, millsTime, type, version);
+                // Recorded only once the server has it, so a failed send is tried again next time.
+                if (Context.mWebApi.SendVersionUpdateDate(Context.mUserDevInfo.userid, millsTime, type, version))
+                {
+                    iniFile.WriteIni(item, "version", version);
+                    iniFile.WriteIni(item, "date", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                }
             }
         }
 
@@ -1828,9 +1852,11 @@ namespace Jalrorix
                 {
                     foreach (ZipEntry e in zip)
                     {
+                        // The first program in the archive is the installer; only it is written.
                         if (e.FileName.EndsWith(".exe", StringComparison.OrdinalIgnoreCase))
                         {
                             e.Extract(fileWriter.BaseStream);
+                            break;
                         }
                     }
                 }

@@ -74,8 +74,9 @@ namespace Jalrorix
             lab_ErrorInfo.Visible = false;
         
 
-            // Trimmed here and again on the worker thread, so surrounding spaces never reach the
-            // web service.
+            // Trimmed here, so surrounding spaces never reach the web service. The worker thread
+            // sends this value and the mode as they were when Send was pressed.
+            bool isMail = this.isMail;
             string email = textBox_Email.Text.Trim();
             string errMessage = null; ;
             // Checks run in order: empty input first, then the network, then the format for the
@@ -113,27 +114,25 @@ namespace Jalrorix
                 return;
             }
 
+            // Both buttons are disabled before the worker starts and stay so until the reply is
+            // handled, so Send cannot start a second request and Back cannot leave while one runs.
+            btn_SendEmail.Enabled = false;
+            btn_Back.Enabled = false;
+            this.Cursor = Cursors.WaitCursor;
+
             //使用新线程 运行
             new Thread(new ThreadStart(delegate()
             {
-                // The request runs on a worker thread, so UI changes go through Invoke. Both
-                // buttons stay disabled until the reply is handled, so Send cannot start a second
-                // request and Back cannot leave while one is running.
-                this.Invoke(new EventHandler(delegate
-                {
-                    btn_SendEmail.Enabled = false;
-                    btn_Back.Enabled = false;
-                    this.Cursor = Cursors.WaitCursor;
-                }));
+                // The request runs on a worker thread, so UI changes go through Invoke.
 
                 WebHelper.WebMethod webApi = Context.mWebApi;
                 WebHelper.HttpResult httpResult;
-                // isMail is read on the worker thread and picks the endpoint. The success screen
-                // and error texts below follow the same value.
+                // isMail picks the endpoint. The success screen and error texts below follow the
+                // same value.
                 if(isMail) 
-                    httpResult = webApi.RequestSendPassword(textBox_Email.Text.Trim());
+                    httpResult = webApi.RequestSendPassword(email);
                 else
-                    httpResult = webApi.RequestSendPasswordbyTele(textBox_Email.Text.Trim());
+                    httpResult = webApi.RequestSendPasswordbyTele(email);
                 // The raw response body is written to the debug log.
                 Context.mLoger.log.Debug("[Requset Send Password] " + httpResult.Html);
 

@@ -117,8 +117,8 @@ namespace Jalrorix
                 // cleared, each time a progress dialog opens.
                 CurrentMessageBox = messageBox;
                 // Location and size are set from the panel so the modal box covers exactly the
-                // panel area on screen.
-                messageBox.Location = this.PointToScreen(this.Location);
+                // panel area on screen: its client origin, not its place in the parent.
+                messageBox.Location = this.PointToScreen(System.Drawing.Point.Empty);
                 messageBox.Size = new System.Drawing.Size(this.Width, this.Height);
                 messageBox.ShowDialog(currentForm);
             }));
@@ -133,7 +133,7 @@ namespace Jalrorix
                 fmUpdating = new FormShowDownloading(this, AppContext.GetString("FormUpdating"));
                 FormMessageBoxEx messageBox = new FormMessageBoxEx(fmUpdating);
                 CurrentMessageBox = messageBox;
-                messageBox.Location = this.PointToScreen(this.Location);
+                messageBox.Location = this.PointToScreen(System.Drawing.Point.Empty);
                 messageBox.Size = new System.Drawing.Size(this.Width, this.Height);
                 messageBox.ShowDialog(currentForm);
             }));
@@ -172,7 +172,7 @@ namespace Jalrorix
                 this.Cursor = Cursors.WaitCursor;
                 // mToast is used without a null check here, unlike in AddMessageBoxToToast and
                 // CloseToast, so it must be assigned before ShowToast is called.
-                mToast.Location = this.PointToScreen(this.Location);
+                mToast.Location = this.PointToScreen(System.Drawing.Point.Empty);
                 mToast.Size = new System.Drawing.Size(this.Width, this.Height);
                 // The wait cursor stays until the toast dialog closes, since the next line only
                 // runs after ShowDialog returns.
@@ -224,13 +224,14 @@ namespace Jalrorix
             else
             {
                 FormMessageBoxEx messageBox = new FormMessageBoxEx(Msg, btn);
-                messageBox.Location = this.PointToScreen(this.Location);
+                messageBox.Location = this.PointToScreen(System.Drawing.Point.Empty);
                 messageBox.Size = new System.Drawing.Size(this.Width, this.Height);
                 messageBox.ShowDialog(this);
                
                 // Reads the result the dialog set; if it closes without setting one, the value is
                 // whatever DialogResult the form holds.
                 dialogResult = messageBox.DialogResult;
+                messageBox.Dispose();
             }
 
             return dialogResult;
@@ -247,11 +248,12 @@ namespace Jalrorix
             else
             {
                 FormMessageBoxEx messageBox = new FormMessageBoxEx(Msg,LinkMsg, btn);
-                messageBox.Location = this.PointToScreen(this.Location);
+                messageBox.Location = this.PointToScreen(System.Drawing.Point.Empty);
                 messageBox.Size = new System.Drawing.Size(this.Width, this.Height);
                 messageBox.ShowDialog(this);
 
                 dialogResult = messageBox.DialogResult;
+                messageBox.Dispose();
             }
 
             return dialogResult;
@@ -272,11 +274,12 @@ namespace Jalrorix
             else
             {
                 FormMessageBoxEx messageBox = new FormMessageBoxEx(Msg,b, btn);
-                messageBox.Location = this.PointToScreen(this.Location);
+                messageBox.Location = this.PointToScreen(System.Drawing.Point.Empty);
                 messageBox.Size = new System.Drawing.Size(this.Width, this.Height);
                 messageBox.ShowDialog(this);
 
                 dialogResult = messageBox.DialogResult;
+                messageBox.Dispose();
             }
 
             return dialogResult;
@@ -296,11 +299,12 @@ namespace Jalrorix
             else
             {
                 FormMessageBoxEx messageBox = new FormMessageBoxEx(Msg, btn,str_Cancel, str_Yes);
-                messageBox.Location = this.PointToScreen(this.Location);
+                messageBox.Location = this.PointToScreen(System.Drawing.Point.Empty);
                 messageBox.Size = new System.Drawing.Size(this.Width, this.Height);
                 messageBox.ShowDialog(this);
 
                 dialogResult = messageBox.DialogResult;
+                messageBox.Dispose();
             }
 
             return dialogResult;

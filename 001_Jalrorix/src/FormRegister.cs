@@ -121,9 +121,6 @@ namespace Jalrorix
         private bool DoRegister()
         {
             WebHelper.RegistInfo info = new WebHelper.RegistInfo();
-            info.email = textBox_Email.Text;
-            info.password = textBox_Password.Text;
-            info.nickName = textBox_NickName.Text;
             // Boy is sent as "0" and girl as "1". The profile gender below uses the same mapping.
             info.gender = isBoyChecked ? "0" : "1";
             info.serialNumber = "";
@@ -131,10 +128,15 @@ namespace Jalrorix
 
             // 拼接 生日
             System.Text.StringBuilder stringBuilderBirthday = new System.Text.StringBuilder();
-            // The combo boxes are read on the UI thread. Invoke blocks until the delegate
+            string telephone = null;
+            // The text and combo boxes are read on the UI thread. Invoke blocks until the delegate
             // finishes, so the builder is complete before ToString below, e.g. "1983-06-15".
             this.Invoke(new EventHandler((a, b) =>
             {
+                info.email = textBox_Email.Text;
+                info.password = textBox_Password.Text;
+                info.nickName = textBox_NickName.Text;
+                telephone = textBox_PhoneNumber.Text;
                 stringBuilderBirthday.Append(comboBox_Year.Text);
                 stringBuilderBirthday.Append("-");
                 stringBuilderBirthday.Append(comboBox_Month.Text);
@@ -146,14 +148,14 @@ namespace Jalrorix
             WebHelper.UserInfo prefences_info = new WebHelper.UserInfo();
             // The profile nickname is trimmed, while the registration nickname above is sent as
             // typed.
-            prefences_info.nickName = textBox_NickName.Text.Trim();
+            prefences_info.nickName = info.nickName.Trim();
             prefences_info.height = "170";
             prefences_info.weight = "70";
             prefences_info.gender = isBoyChecked ? "0" : "1";
             prefences_info.birthday = info.birthday;
             prefences_info.declaration = " ";
 
-            prefences_info.telephone = textBox_PhoneNumber.Text.Trim();
+            prefences_info.telephone = telephone.Trim();
             AppLog.log.Debug("[Register] " + info.email + ", " + info.nickName);
             AppLog.log.Debug("[Register] " + prefences_info.birthday + ", " + prefences_info.telephone);
 
@@ -164,7 +166,6 @@ namespace Jalrorix
         //year month day
         private void InitDateCombox()
         {
-            DateTime date = DateTime.Now;
             ArrayList year_L = new ArrayList();
             ArrayList month_L = new ArrayList();
             //year
@@ -187,7 +188,8 @@ namespace Jalrorix
             comboBox_Year.Text = "1983";
             comboBox_Month.Text = "06";
 
-            InitDayCombox(date.Year, date.Month);
+            // The days are those of the year and month just shown.
+            ReloadComboxDay();
         }
 
         /// <summary>

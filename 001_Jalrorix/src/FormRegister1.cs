@@ -54,7 +54,7 @@ namespace Jalrorix
             // message in Context.ErrMessage.
             if (GetVerificationCode(ref this.verificationCode) == true)
             {
-                string tele = this.txb_EnterAccount.Text.ToString().Trim();
+                string tele = (string)this.Invoke(new Func<string>(() => this.txb_EnterAccount.Text.ToString().Trim()));
                 // Step two gets the phone number and the code as one "phone|code" string. The
                 // receiving form must split on '|'. The key filter limits typed input to digits,
                 // so the phone part normally contains no '|'.
@@ -69,7 +69,8 @@ namespace Jalrorix
 
         bool GetVerificationCode(ref string verificationCode)
         {
-            string strPhoneNumber = this.txb_EnterAccount.Text.Trim();
+            // Runs on the worker thread, so the text box is read on the UI thread.
+            string strPhoneNumber = (string)this.Invoke(new Func<string>(() => this.txb_EnterAccount.Text.Trim()));
             AppLog.log.Debug("[Get Verification Code] " + strPhoneNumber);
             return Context.GetVerificationCode(strPhoneNumber, ref verificationCode);
         }

@@ -63,8 +63,8 @@ namespace Jalrorix
         }
         private void DoRegisterThread()
         {
-            // Runs on a worker thread, so every control access below is marshalled with Invoke.
-            // Context.ShowForm is called directly from this thread.
+            // Runs on a worker thread, so every control access below and in DoRegister is
+            // marshalled with Invoke. Context.ShowForm is called directly from this thread.
             if (DoRegister() == true)
             {
                 this.Invoke(new EventHandler(delegate
@@ -93,8 +93,12 @@ namespace Jalrorix
             // Tag must be set to the phone number before Enter is clicked; if Tag is null this
             // throws on the worker thread.
             RegInfo.telephone = this.Tag.ToString();
-            RegInfo.nickName = txb_Nickname.Text.Trim();
-            RegInfo.password = txb_Password.Text.Trim();
+            // The text boxes are read on the UI thread.
+            this.Invoke(new EventHandler(delegate
+            {
+                RegInfo.nickName = txb_Nickname.Text.Trim();
+                RegInfo.password = txb_Password.Text.Trim();
+            }));
 
             AppLog.log.Debug("[Register Telephone] " + RegInfo.telephone + ", " + RegInfo.nickName);
             return Context.RegisterTelephone(RegInfo);

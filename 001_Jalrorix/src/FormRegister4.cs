@@ -224,7 +224,7 @@ namespace Jalrorix
 				this.SetErrorLab(AppContext.GetString("FormRegisterPassTooShortError"), true);
 				return false;
 			}
-			this.SetErrorLab(" ", true);
+			this.SetErrorLab(" ", false);
 			return true;
 		}
 		private bool CheckLicense()

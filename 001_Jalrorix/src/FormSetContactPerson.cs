@@ -224,11 +224,11 @@ namespace Jalrorix
                 return;
             }
 
-            // The checks ran on trimmed text, but the untrimmed box contents are what get written
-            // and uploaded.
+            // The checks ran on trimmed text, and the trimmed text is what gets written and
+            // uploaded.
             ContactPerson contact = new ContactPerson();
-            contact.name = textBox_Name.Text.ToString();
-            contact.phone = textBox_Tele.Text.ToString();
+            contact.name = textBox_Name.Text.ToString().Trim();
+            contact.phone = textBox_Tele.Text.ToString().Trim();
 
             // The flag and the disabled button are set before the thread starts, so a second click
             // cannot start a second thread.
@@ -260,7 +260,7 @@ namespace Jalrorix
         {
             // The banner is hidden only if it still shows that exact translated text, so other
             // error messages stay visible when the network returns.
-            if (this.Visible == true && e.IsAvailable && lab_ErrorInfo.Visible && lab_ErrorInfo.Text == AppContext.GetString("FormSetPersonalInfoBadNetwork"))
+            if (this.Visible == true && e.IsAvailable && lab_ErrorInfo.Visible && lab_ErrorInfo.Text == AppContext.GetString("FormSetTargetBadNetwork"))
             {
                 this.Invoke(new EventHandler(delegate
                 {

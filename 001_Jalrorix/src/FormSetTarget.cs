@@ -449,9 +449,9 @@ namespace Jalrorix
             Target newTarget = new Target();
             newTarget.steps = (int)numericUpDown_Step.Value;
             newTarget.hour = (int)numericUpDown_Hour.Value;
-            // Keeps only the fractional hour as minutes, truncated: 7.5 gives hour 7 and min 30,
-            // 8.0 gives min 0.
-            newTarget.min = (int)((numericUpDown_Hour.Value - (int)numericUpDown_Hour.Value) * 60);
+            // Keeps only the fractional hour as minutes, rounded: 7.5 gives hour 7 and min 30,
+            // 8.0 gives min 0, and 7.3333... (7 h 20 min as loaded) gives 20.
+            newTarget.min = (int)Math.Round((numericUpDown_Hour.Value - (int)numericUpDown_Hour.Value) * 60);
             // The flag and the disabled button stop a second save from starting while the worker
             // thread runs; only the thread clears them again.
             IsDoSetting = true;

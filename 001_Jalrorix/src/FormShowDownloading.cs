@@ -136,7 +136,10 @@ namespace Jalrorix
             //进度条
             {
                 Rectangle rect = new Rectangle(BarLeft, BarTop, BarLen, BarWidth);
-                e.Graphics.DrawRectangle(new Pen(Color.DimGray), rect);
+                using (Pen border = new Pen(Color.DimGray))
+                {
+                    e.Graphics.DrawRectangle(border, rect);
+                }
                 // At 100 or above the full width is drawn so rounding cannot leave a gap at the
                 // end.
                 if (BarPercent >= 100)
@@ -144,6 +147,7 @@ namespace Jalrorix
                     LinearGradientBrush lgb = new LinearGradientBrush(new Rectangle(BarLeft, BarTop, BarLen, BarWidth), Color.OrangeRed, Color.Red, LinearGradientMode.Horizontal);
                     lgb.SetBlendTriangularShape(0.2f);
                     e.Graphics.FillRectangle(lgb, BarLeft, BarTop, BarLen, BarWidth);
+                    lgb.Dispose();
 
                 }
                 else if (BarPercent > 0)
@@ -153,6 +157,7 @@ namespace Jalrorix
                     LinearGradientBrush lgb = new LinearGradientBrush(new Rectangle(BarLeft, BarTop, bar, BarWidth), Color.OrangeRed, Color.Red, LinearGradientMode.Horizontal);
                     lgb.SetBlendTriangularShape(0.2f);
                     e.Graphics.FillRectangle(lgb, BarLeft, BarTop, bar, BarWidth);
+                    lgb.Dispose();
                 }
 
                 base.OnPaint(e);

@@ -77,6 +77,11 @@ namespace Jalrorix
             // return at once.
             this.AutoEvent.Reset();
 
+            // A port still open from an earlier connection is closed before a new one is opened.
+            if (this.mSerialPort != null && this.mSerialPort.IsOpen == true)
+            {
+                this.mSerialPort.Close();
+            }
             this.mSerialPort = new SerialPort();
             this.mSerialPort.PortName = this.mUsbClass.GetDevicePort();
             this.mSerialPort.BaudRate = 115200;
@@ -138,6 +143,8 @@ namespace Jalrorix
         }
         public void Dispose()
         {
+            // Once disposed, the finalizer must not run Disconnect on the closed event.
+            GC.SuppressFinalize(this);
             this.AutoEvent.Close();
 
             if (this.mSerialPort != null)
@@ -231,9 +238,8 @@ namespace Jalrorix
             AppContext.AppLoger.log.Debug("[Wait Event] " + (wait ? "Lock" : "Release"));
             if (wait == true) //等待
             {
-                // Reset before waiting so that a stale Set cannot satisfy this wait. A Set that
-                // happens before this Reset is lost.
-                AutoEvent.Reset();
+                // No Reset here: SendRequset resets before the request goes out, so a reply that
+                // comes before this wait still ends it.
                 AppContext.AppLoger.log.Debug("[Wait Event] Now Start WaitOne " + timeout + " ms");
                 if (timeout <= 0)
                 {
@@ -254,19 +260,20 @@ namespace Jalrorix
         {
             try
             {
-                this.mUartClass.SendData(data, len);
-                return 0;
+                return this.mUartClass.SendData(data, len);
             }
             catch
             {
-                // Errors are swallowed. Callers always get 0.
-                return 0;
+                // No UART object: the band is not connected.
+                return (int)UartDataCommunication.ErrCode.NO_CONNECTION;
             }
         }
         public int SendRequset(byte[] data, int len)
         {
             try
             {
+                // Clears a signal left by an earlier operation before this request can be answered.
+                AutoEvent.Reset();
                 StartTimer(true);
                 int ret = this.mUartClass.SendData(data, len);
                 // A nonzero send result tears down the whole connection. The caller still gets 0,
@@ -378,8 +385,7 @@ namespace Jalrorix
             this.CurrenOperation = new ReadInfo(this, sendId, recvId, resultLen);
             this.CurrenOperation.Start();
             // Gives the device 100 ms to answer. If Result is already set, the event wait is
-            // skipped, because the Set from that answer may already have happened before the Reset
-            // inside SetEventWait.
+            // skipped.
             Thread.Sleep(100);
             if (this.CurrenOperation.Result != null)
             {
@@ -715,8 +721,8 @@ namespace Jalrorix
 
         public int WritePairSuccessFlag()
         {
-            // This bypasses WriteInfoToDevice. No reply is waited for, the timeout timer is not
-            // started, and the return value is always 0.
+            // This bypasses WriteInfoToDevice. No reply is waited for and the timeout timer is not
+            // started; the return value is the send's result.
             AppContext.AppLoger.log.Info("[Write Pair Success Flag] Clear Device Data due to is New User");
             int len = 3;
             byte[] pairFlag = new byte[len];
@@ -724,7 +730,6 @@ namespace Jalrorix
             pairFlag[1] = 0x0a;
             pairFlag[2] = 1;
 
-            // SendBytes swallows send errors and returns 0 in every case.
             return this.SendBytes(pairFlag, len);
         }
         /// <summary>
@@ -1016,7 +1021,7 @@ namespace Jalrorix
                     Console.WriteLine("文件不存在！");
                     return 1;
                 }
-                using (FileStream file = new FileStream(sFullName, FileMode.Open))
+                using (FileStream file = new FileStream(sFullName, FileMode.Open, FileAccess.Read))
                 {
                     using (StreamReader sr = new StreamReader(file))
                     {
@@ -1060,7 +1065,7 @@ namespace Jalrorix
                     Console.WriteLine("文件不存在！");
                     return 1;
                 }
-                using (FileStream file = new FileStream(sFullName, FileMode.Open))
+                using (FileStream file = new FileStream(sFullName, FileMode.Open, FileAccess.Read))
                 {
                     byte[] contactByte = new byte[18];
                     byte[] contactByteTemp = new byte[1];

@@ -19,6 +19,7 @@ namespace Jalrorix
         private SerialDataReceivedEventHandler mDataReceivedHander;
         private Transfer transfer;
         private bool isHandling;
+        private object mRecvLock = new object();
         public HandleRecvDataCallBack handleRecvDataCB;
         public enum ErrCode
         {
@@ -55,6 +56,8 @@ namespace Jalrorix
             {
                 mLog.log.Error("[Uart] Failed to SetSerialPort : Threads haved been started");
             }
+            // The handler leaves the old port; StartThread attaches it to the new one.
+            mSerialPort.DataReceived -= mDataReceivedHander;
             mSerialPort = port;
             mIsConnected = true;
             mIsThreadStart = false;
@@ -181,19 +184,22 @@ namespace Jalrorix
 
             try
             {
-                //将数据封存起来
-                Array.Copy(inData, 0, mInBuf, mEndInBufIndex, bytes);
-                mEndInBufIndex += bytes;
-                // Bytes that arrive while a handler call is in progress stay queued in mInBuf and
-                // go out with the next chunk.
-                if (!isHandling)
+                // Receive events can overlap: one that comes while a handler call is in progress
+                // waits here until that call returns, then passes its own bytes on.
+                lock (mRecvLock)
                 {
-                    byte[] buf = new byte[mEndInBufIndex];
-                    Array.Copy(mInBuf, 0, buf, 0, mEndInBufIndex);
-                    HandleData(buf);
-                    // The index resets only after handling returns, so the handler gets its own
-                    // copy of the data.
-                    mEndInBufIndex = 0;
+                    //将数据封存起来
+                    Array.Copy(inData, 0, mInBuf, mEndInBufIndex, bytes);
+                    mEndInBufIndex += bytes;
+                    if (!isHandling)
+                    {
+                        byte[] buf = new byte[mEndInBufIndex];
+                        Array.Copy(mInBuf, 0, buf, 0, mEndInBufIndex);
+                        HandleData(buf);
+                        // The index resets only after handling returns, so the handler gets its own
+                        // copy of the data.
+                        mEndInBufIndex = 0;
+                    }
                 }
             }
             catch (Exception e1)

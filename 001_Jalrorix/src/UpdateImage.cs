@@ -207,7 +207,7 @@ namespace Jalrorix
                         FileSeek += (CurrentBufferLen - 3);
                         // Integer percent. For example, 8000 of 40000 bytes gives 20. The callback
                         // fires only when this value rises.
-                        int ProgressBar = FileSeek * 100 / (int)FileLen;
+                        int ProgressBar = (int)(FileSeek * 100L / FileLen);
                         if (CallBackFunction != null && SendPrecent < ProgressBar)
                         {
                             CallBackFunction(BitConverter.GetBytes(ProgressBar));

@@ -119,7 +119,8 @@ namespace Jalrorix.Tests
         [Fact]
         public void MailSignUpIsActivatedThroughTheMail()
         {
-            string mail = NewName() + "@example.com";
+            // A '+' in the address reaches the server as it is.
+            string mail = NewName() + "+band@example.com";
             Click("FormStart", "btn_Register");
             Assert.True(App.WaitFor(() => App.Context.mCurrentForm.Name == "FormRegister1"));
             Click("FormRegister1", "radioMailbox");
@@ -158,6 +159,9 @@ namespace Jalrorix.Tests
             string phone = NewPhone();
             Click("FormStart", "linkLab_Register");
             Assert.Equal("FormRegister", App.Context.mCurrentForm.Name);
+            // The days offered are those of the month shown, June.
+            Assert.Equal("06", Text("comboBox_Month"));
+            Assert.Equal(30, App.OnUi(() => Find<ComboBox>("comboBox_Day").Items.Count));
             SetText("textBox_Email", mail);
             SetText("textBox_NickName", NewName());
             SetText("textBox_Password", "prof123");

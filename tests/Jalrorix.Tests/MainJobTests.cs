@@ -159,18 +159,19 @@ namespace Jalrorix.Tests
             string image = Path.Combine(Path.GetTempPath(), "mainjobs-image.bin");
             byte[] data = Enumerable.Range(0, 40).Select(i => (byte)(i * 7)).ToArray();
             File.WriteAllBytes(image, data);
-            App.Server.Firmware = new ServedFile { path = image, version = "1.0.0.2" };
-            FakeBand band = FakeBand.Attach(App.Context);
+            // The parts of a version are numbers: 1.0.0.10 is newer than 1.0.0.9.
+            App.Server.Firmware = new ServedFile { path = image, version = "1.0.0.10" };
+            FakeBand band = FakeBand.Attach(App.Context, version: "1.0.0.9");
             band.Reply = ImageReply(0);
 
             Click("btn_UpdateFirmware");
-            Answer(AppContext.GetString("FormMainFindNewFirmwareVer1") + " 1.0.0.2 " + AppContext.GetString("FormMainFindNewFirmwareVer2"));
+            Answer(AppContext.GetString("FormMainFindNewFirmwareVer1") + " 1.0.0.10 " + AppContext.GetString("FormMainFindNewFirmwareVer2"));
             Answer(AppContext.GetString("FormMainUpdateSuccess"), 30000);
 
             Assert.Equal(data, band.Written.Where(w => w[1] == 0x0c && w[2] == 0x26).SelectMany(w => w.Skip(3)));
             Assert.Equal("RESET", System.Text.Encoding.ASCII.GetString(band.Written.Last()));
-            Assert.Equal("1.0.0.2", App.Context.mDeviceInfo.version);
-            Assert.Contains(User.versionUpdates, u => u["type"] == "4" && u["version"] == "1.0.0.2");
+            Assert.Equal("1.0.0.10", App.Context.mDeviceInfo.version);
+            Assert.Contains(User.versionUpdates, u => u["type"] == "4" && u["version"] == "1.0.0.10");
             File.Delete(Application.StartupPath + "\\mainjobs-image.bin");
         }
 
@@ -183,6 +184,7 @@ namespace Jalrorix.Tests
             {
                 file.AddEntry("readme.txt", "install");
                 file.AddEntry("Installer.exe", installer);
+                file.AddEntry("Uninstall.exe", new byte[] { 1, 2, 3 });
                 file.Save(zip);
             }
             App.Server.Pctool = new ServedFile { path = zip, version = "9.9.9" };
@@ -231,6 +233,48 @@ namespace Jalrorix.Tests
             Assert.False(App.Context.IsDeviceOk);
             Assert.Equal(AppContext.GetString("FormMainDevOffLine"), Text(Main, "lab_Device"));
             Assert.Equal("", Text(Main, "lab_Mode"));
+        }
+
+        [Fact]
+        public void RecordsThatArriveWhileOneIsHandledAreKept()
+        {
+            DateTime day = new DateTime(2015, 3, 4, 21, 7, 0);
+            FakeBand band = FakeBand.Attach(App.Context);
+            band.Reply = request => request[1] == 0x06 ? new byte[] { 0x5a, 0x06 }.Concat(Motion(day, 1, 1, 1)).ToArray() : null;
+            List<byte[]> records = new List<byte[]>();
+            int result = -1;
+            Thread read = new Thread(() => result = App.Context.mTransfer.ReadMotionRecord(new byte[5], record =>
+            {
+                records.Add(record);
+                if (records.Count == 1)
+                {
+                    // The band goes on while the first record is still being handled.
+                    new Thread(() => band.Send(new byte[] { 0x5a, 0x06 }.Concat(Motion(day, 2, 2, 2)).Concat(new byte[] { 0x5a, 0x0b }).ToArray())).Start();
+                    Thread.Sleep(500);
+                }
+                return 0;
+            }));
+            read.Start();
+            Assert.True(read.Join(10000), "the read did not end");
+            Assert.Equal(0, result);
+            Assert.Equal(new[] { Motion(day, 1, 1, 1), Motion(day, 2, 2, 2) }, records);
+        }
+
+        [Fact]
+        public void PlugEventsQueuedTogetherRunOneAfterTheOther()
+        {
+            int running = 0, most = 0, done = 0;
+            AppContext.MyEvent plug = () =>
+            {
+                most = Math.Max(most, Interlocked.Increment(ref running));
+                Thread.Sleep(300);
+                Interlocked.Decrement(ref running);
+                Interlocked.Increment(ref done);
+            };
+            AppContext.AwakeEventLoop(plug);
+            AppContext.AwakeEventLoop(plug);
+            Assert.True(App.WaitFor(() => done == 2, 5000));
+            Assert.Equal(1, most);
         }
 
         [Fact]

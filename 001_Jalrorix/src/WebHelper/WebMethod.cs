@@ -167,7 +167,7 @@ namespace Jalrorix.WebHelper
             {
                 URL = IpPathHeader + "sendregvalidateemail",
                 Method = "post",
-                Postdata = "email=" + Email,
+                Postdata = "email=" + Uri.EscapeDataString(Email),
                 PostEncoding = Encoding.UTF8
             };
             item.ContentType = "application/x-www-form-urlencoded";
@@ -209,7 +209,8 @@ namespace Jalrorix.WebHelper
             {
                 URL = IpPathHeader + "login",
                 Method = "post",
-                Postdata = "email=" + email + "&password=" + password +"&sfrom=7"
+                // Form-encoded, so a '+', '&', '=' or '%' in the account or password arrives as typed.
+                Postdata = "email=" + Uri.EscapeDataString(email) + "&password=" + Uri.EscapeDataString(password) +"&sfrom=7"
             };
             item.ContentType = "application/x-www-form-urlencoded";
 
@@ -229,8 +230,8 @@ namespace Jalrorix.WebHelper
                 PostEncoding = Encoding.UTF8
             };
             item.ContentType = "application/x-www-form-urlencoded";
-            GetJsonData(http.GetHtml(item));
             HttpResult result = http.GetHtml(item);
+            GetJsonData(result);
             return result;
         }
         /**
@@ -847,7 +848,7 @@ namespace Jalrorix.WebHelper
             {
                 URL = IpPathHeader + "register",
                 Method = "post",
-                Postdata = "email=" + reginfo.email + "&password=" + reginfo.password + 
+                Postdata = "email=" + Uri.EscapeDataString(reginfo.email) + "&password=" + Uri.EscapeDataString(reginfo.password) + 
                 "&nickname=" + reginfo.nickName + "&gender=" + reginfo.gender + 
                 "&deviceSerialNumber=" + reginfo.serialNumber + "&deviceType=" + 
                 reginfo.deviceType + "&birthday=" + reginfo.birthday,
@@ -867,7 +868,7 @@ namespace Jalrorix.WebHelper
             {
                 URL = IpPathHeader + "register",
                 Method = "post",
-                Postdata = "email=" + regInfo.email + "&nickname=" + regInfo.nickName + "&password=" + regInfo.password +"&sfrom=7"
+                Postdata = "email=" + Uri.EscapeDataString(regInfo.email) + "&nickname=" + regInfo.nickName + "&password=" + Uri.EscapeDataString(regInfo.password) +"&sfrom=7"
             };
             item.ContentType = "application/x-www-form-urlencoded";
 
@@ -882,7 +883,7 @@ namespace Jalrorix.WebHelper
             {
                 URL = IpPathHeader + "register",
                 Method = "post",
-                Postdata = "email=" + regInfo.telephone + "&nickname=" + regInfo.nickName + "&password=" + regInfo.password +"&sfrom=7"
+                Postdata = "email=" + regInfo.telephone + "&nickname=" + regInfo.nickName + "&password=" + Uri.EscapeDataString(regInfo.password) +"&sfrom=7"
             };
             item.ContentType = "application/x-www-form-urlencoded";
 
@@ -917,7 +918,7 @@ namespace Jalrorix.WebHelper
 
             HttpItem item = new HttpItem()
             {
-                URL = IpPathHeader ?? "",
+                URL = IpPathHeader + "checkverificationcode",
                 Method = "post",
                 Postdata = "telephone=" + telephone + "&verificationcode=" + verfCode
             };
@@ -994,7 +995,7 @@ namespace Jalrorix.WebHelper
             {
                 URL = IpPathHeader + "getresetpassword",
                 Method = "post",
-                Postdata = "email=" + email
+                Postdata = "email=" + Uri.EscapeDataString(email)
             };
             item.ContentType = "application/x-www-form-urlencoded";
 
