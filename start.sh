@@ -10,6 +10,6 @@ mono stubs/WebServer/bin/Debug/net48/WebServer.exe "$port" --data stubs/WebServe
 server=$!
 trap 'kill $server' EXIT
 export JALRORIX_SERVER=http://127.0.0.1:$port
-cd 001_Jalrorix/bin/Debug/net48
+cd Jalrorix/bin/Debug/net48
 # The city look-up of sign-in goes to a closed port rather than off this machine.
 http_proxy=http://127.0.0.1:9 no_proxy=127.0.0.1 MONO_IOMAP=all mono Jalrorix.exe
