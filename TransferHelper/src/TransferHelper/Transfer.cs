@@ -239,8 +239,8 @@ namespace TransferHelper {
 			return (int)Err.HANDLE_SUCCESS;
 		}
 
-		private int WaitResponse(bool bench, ref bool waitFlag) {
-			bool isWait = WaitBool(bench, ref waitFlag, ref mIsNotTimeout);
+		private int WaitResponse(bool expected, ref bool waitFlag) {
+			bool isWait = WaitBool(expected, ref waitFlag, ref mIsNotTimeout);
 			StartTimer(false);
 
 			if(!isWait) {
@@ -309,8 +309,7 @@ namespace TransferHelper {
 					// Payload starts after the magic byte and the id, so its length is the message
 					// length minus 2. Example: device info has 0x18 = 24 bytes, giving a 22-byte
 					// payload.
-					byte[] dst = mUartClass.GetRecvBytes(handleIndex+2, waitNum-2); // skip 0x5a, msg id
-					mRecvDataBytes = dst;
+					mRecvDataBytes = mUartClass.GetRecvBytes(handleIndex+2, waitNum-2); // skip 0x5a, msg id
 					mIsRecvRespone = true;
 
 				} break;
@@ -319,8 +318,7 @@ namespace TransferHelper {
 				{
 					waitNum = (int)ResultLen.USER_INFO_LEN;
 					Wait(waitNum, ref handleLeft, ref mIsConnected);
-					byte[] dst = mUartClass.GetRecvBytes(handleIndex+2, waitNum-2);
-					mRecvDataBytes = dst;
+					mRecvDataBytes = mUartClass.GetRecvBytes(handleIndex+2, waitNum-2);
 					mIsRecvRespone = true;
 
 				} break;
@@ -470,7 +468,7 @@ namespace TransferHelper {
 				// and sets the length, with at most 6 items (12 bytes) in this packet and at most
 				// 9 items (18 bytes) in later ones. The read starts at offset 4, so time is at
 				// payload 0..2 and pairs begin at payload 4.
-				case 0x82:
+				case (byte)DiagMessageId.READ_ALL_RESULT:
 					if(mPacketIndex == 0) {
 						waitNum = 8;
 						Wait(waitNum, ref handleLeft, ref mIsNotTimeout);
@@ -511,7 +509,7 @@ namespace TransferHelper {
 
 					break;
 
-				case 0x80:
+				case (byte)DiagMessageId.READ_DEVICE_INFO:
 					if(mPacketIndex == 0) {
 						// First diag device-info packet: 12 bytes of serial, 2 of version, plus
 						// magic, id and result byte, for 17 in all.
@@ -539,21 +537,21 @@ namespace TransferHelper {
 					WaitBool(true, ref mIsHandleComplete, ref mIsConnected);
 					break;
 
-				case 0x81:
-				case 0x83:
-				case 0x84:
-				case 0x85:
-				case 0x86:
-				case 0x87:
-				case 0x88:
-				case 0x89:
-				case 0x8a:
-				case 0x8b:
-				case 0x8c:
-				case 0x8d:
-				case 0x8e:
-				case 0x8f:
-				case 0x90:
+				case (byte)DiagMessageId.START_RUN_IN:
+				case (byte)DiagMessageId.START_TEST_G_SENSOR:
+				case (byte)DiagMessageId.WRITE_BT_RESULT:
+				case (byte)DiagMessageId.START_TEST_NOR_FLASH:
+				case (byte)DiagMessageId.START_TEST_LED:
+				case (byte)DiagMessageId.START_TEST_VIRBRATOR:
+				case (byte)DiagMessageId.START_TEST_RTC:
+				case (byte)DiagMessageId.START_TEST_CHARING:
+				case (byte)DiagMessageId.START_TEST_MEMORY:
+				case (byte)DiagMessageId.START_TEST_CPU_FLSH:
+				case (byte)DiagMessageId.START_TEST_EEPROM:
+				case (byte)DiagMessageId.WRITE_DEVICE_ID:
+				case (byte)DiagMessageId.WRITE_MAC_ADDRESS:
+				case (byte)DiagMessageId.WRITE_RUN_IN_TIME:
+				case (byte)DiagMessageId.CLEAR_ALL_RESULT:
 
 						waitNum = 3;
 						Wait(waitNum, ref handleLeft, ref mIsNotTimeout);
@@ -579,8 +577,8 @@ namespace TransferHelper {
 
 			byte[] bBuf = new byte[2];
 			int buflen = 2;
-			bBuf[0] = 0x00;
-			bBuf[1] = 0x01;
+			bBuf[0] = (byte)Flag.FLAG_READ;
+			bBuf[1] = (byte)MessageId.READ_DEVICE_INFO;
 
 			SendRequset(bBuf, buflen);
 			int ret = WaitResponse();
@@ -591,7 +589,7 @@ namespace TransferHelper {
 
 			// Layout of the 22-byte payload: 12-char id, power at 12, a 5-byte timestamp at
 			// 13..17, and 4 version digits at 18..21.
-			devInfo.deviceId = new string(getCharquefromBytes(mRecvDataBytes, 0, 12));
+			devInfo.deviceId = new string(getCharsfromBytes(mRecvDataBytes, 0, 12));
 			devInfo.powerPercent = mRecvDataBytes[12];
 			devInfo.timeStamp = getSubBytesfromBytes(mRecvDataBytes, 13, 5);
 			devInfo.version = new string(getSoftVerfromBytes(mRecvDataBytes, 18, 4));
@@ -607,8 +605,8 @@ namespace TransferHelper {
 
 			byte[] bBuf = new byte[2];
 			int buflen = 2;
-			bBuf[0] = 0x00;
-			bBuf[1] = 0x02;
+			bBuf[0] = (byte)Flag.FLAG_READ;
+			bBuf[1] = (byte)MessageId.READ_USER_INFO;
 
 			SendRequset(bBuf, buflen);
 			int ret = WaitResponse();
@@ -637,8 +635,8 @@ namespace TransferHelper {
 
 			int buflen = 7;
 			byte[] bBuf = new byte[buflen];
-			bBuf[0] = 0x00;
-			bBuf[1] = 0x06;
+			bBuf[0] = (byte)Flag.FLAG_READ;
+			bBuf[1] = (byte)MessageId.READ_RECORD_MOTION;
 
 			// time must hold at least 5 bytes or Array.Copy throws.
 			Array.Copy(time, 0, bBuf, 2, 5);
@@ -649,7 +647,7 @@ namespace TransferHelper {
 			mIsReadingRecord = true;
 
 			SendRequset(bBuf, buflen);
-			int result = 0;
+			int result = (int)Err.HANDLE_SUCCESS;
 	
 			// Waits for mIsReadingRecord to drop to false, which only the complete flag does. With
 			// timer restarts, this waits as long as records keep coming.
@@ -672,8 +670,8 @@ namespace TransferHelper {
 
 			int buflen = 7;
 			byte[] bBuf = new byte[buflen];
-			bBuf[0] = 0x00;
-			bBuf[1] = 0x07;
+			bBuf[0] = (byte)Flag.FLAG_READ;
+			bBuf[1] = (byte)MessageId.READ_RECORD_SLEEP;
 
 			Array.Copy(time, 0, bBuf, 2, 5);
 
@@ -683,7 +681,7 @@ namespace TransferHelper {
 			mCountRecords = 0;
 
 			SendRequset(bBuf, buflen);
-			int result = 0;
+			int result = (int)Err.HANDLE_SUCCESS;
 			if(WaitResponse(false, ref mIsReadingRecord) != (int)Err.HANDLE_SUCCESS) { // false is mean wait mIsReadingRecord set to flase
 				result = (int)Err.TIME_OUT;
 				Console.WriteLine("[Read Sleep Record] " + GetErrString((Err)result));
@@ -723,7 +721,7 @@ namespace TransferHelper {
 			int index = 0;
 			sendImageData[index++] = 0x01;
 			sendImageData[index++] = (byte)MessageId.SEND_UPDATE_IMG;
-			sendImageData[index++] = (byte)SEND_SIZE; // no trans the dev id
+			sendImageData[index++] = SEND_SIZE; // no trans the dev id
 
 			// Only the low 32 bits of the file length are sent. Example: 0x00012345 goes out as 45
 			// 23 01 00.
@@ -772,7 +770,7 @@ namespace TransferHelper {
 			Console.WriteLine("[Send Update Image] Send Finish Indication");
 			// The finish packet reuses bytes 0..2: length 0x01, the update op, then SEND_FINISH.
 			index = 1;
-			sendImageData[index+1] = (byte)SEND_FINISH;
+			sendImageData[index+1] = SEND_FINISH;
 			SendRequset(sendImageData, index+2);
 
 			if(WaitResponse() != (int)Err.HANDLE_SUCCESS) {
@@ -791,7 +789,7 @@ namespace TransferHelper {
 			// When resending, only the type byte changes, so the previous 16 data bytes are kept
 			// as they were.
 			if(reSendTime > 0) {
-				sendImageData[2] = (byte)RESEND_DATA;
+				sendImageData[2] = RESEND_DATA;
 				Console.WriteLine("[Send Update Image] Re-send : " + reSendTime);
 				return;
 
@@ -800,7 +798,7 @@ namespace TransferHelper {
 					// Clears the fill area so a short last packet is zero-padded to 16 bytes.
 					// Example: 5 bytes left leaves 11 zeros.
 					Array.Clear(sendImageData, 3, ONE_PACK_BUF_LEN); // clear the fill buf
-					sendImageData[2] = (byte)SEND_DATA;
+					sendImageData[2] = SEND_DATA;
 					if(allLen - sendedLen >= ONE_PACK_BUF_LEN) {
 						Array.Copy(fileBuf, sendedLen, sendImageData, 3, ONE_PACK_BUF_LEN);
 					} else {
@@ -837,8 +835,8 @@ namespace TransferHelper {
 			int result = 0;
 			byte[] bBuf = new byte[10];
 
-			bBuf[0] = 0x01;
-			bBuf[1] = 0x02;
+			bBuf[0] = (byte)Flag.FlAG_WRITE;
+			bBuf[1] = (byte)MessageId.WRITE_USER_INFO;
 
 			bBuf[3] = (byte)(userInfo.height >> 8 & 0xff);
 			bBuf[2] = (byte)(userInfo.height & 0xff);
@@ -882,8 +880,8 @@ namespace TransferHelper {
 			int bufLen = 2 + tmp.Length;
 			byte[] bBuf = new byte[bufLen];
 
-			bBuf[0] = 0x01;
-			bBuf[1] = 0x09;
+			bBuf[0] = (byte)Flag.FlAG_WRITE;
+			bBuf[1] = (byte)MessageId.WRITE_DAYLY_TARGET;
 			Array.Copy(tmp, 0, bBuf, 2, tmp.Length);
 
 			SendRequset(bBuf, bBuf.Length);
@@ -911,8 +909,8 @@ namespace TransferHelper {
 			int bufLen = 2 + 5;
 			byte[] bBuf = new byte[bufLen];
 
-			bBuf[0] = 0x01;
-			bBuf[1] = 0x08;
+			bBuf[0] = (byte)Flag.FlAG_WRITE;
+			bBuf[1] = (byte)MessageId.WRITE_RTC;
 			// Copies at most 5 bytes. A shorter timestamp leaves the rest zero.
 			Array.Copy(timestamp, 0, bBuf, 2, timestamp.Length > 5 ? 5 : timestamp.Length);
 
@@ -941,7 +939,7 @@ namespace TransferHelper {
 			int bufLen = 3;
 			byte[] bBuf = new byte[bufLen];
 
-			bBuf[0] = 0xc8;
+			bBuf[0] = (byte)Flag.FLAG_DIAG;
 			// Diag requests go out under the 0xc8 header with the top bit of the id cleared. The
 			// reply regains it through the |= 0x80 in the callback. Byte 2 is the count of
 			// parameter bytes that follow.
@@ -969,7 +967,7 @@ namespace TransferHelper {
 			int bufLen = 4;
 			byte[] bBuf = new byte[bufLen];
 
-			bBuf[0] = 0xc8;
+			bBuf[0] = (byte)Flag.FLAG_DIAG;
 			bBuf[1] = (byte)((byte)DiagMessageId.WRITE_BT_RESULT & ~0x80);
 			bBuf[2] = 0x01;
 			bBuf[3] = btRet;
@@ -995,7 +993,7 @@ namespace TransferHelper {
 			int bufLen = 4;
 			byte[] bBuf = new byte[bufLen];
 
-			bBuf[0] = 0xc8;
+			bBuf[0] = (byte)Flag.FLAG_DIAG;
 			bBuf[1] = (byte)((byte)DiagMessageId.START_TEST_G_SENSOR & ~0x80);
 			bBuf[2] = 0x01;
 			bBuf[3] = (byte)subItem;
@@ -1025,7 +1023,7 @@ namespace TransferHelper {
 			byte[] bBuf = new byte[bufLen];
 
 			bBuf[2] = 0x00;
-			bBuf[0] = 0xc8;
+			bBuf[0] = (byte)Flag.FLAG_DIAG;
 			bBuf[1] = (byte)((byte)DiagMessageId.READ_DEVICE_INFO & ~0x80);
 
 			mIsHandleComplete = false;
@@ -1042,8 +1040,8 @@ namespace TransferHelper {
 				return wait;
 			}
 
-			devInfo.deviceId = new string(getCharquefromBytes(mRecvDataBytes, 0, 12));
-			devInfo.diagVersion = new string(getDiagVerfromBytes(mRecvDataBytes, 12, 2));
+			devInfo.deviceId = new string(getCharsfromBytes(mRecvDataBytes, 0, (int)DiagResultLen.DEIVE_SN));
+			devInfo.diagVersion = new string(getDiagVerfromBytes(mRecvDataBytes, 12, (int)DiagResultLen.DIAG_VERSION));
 
 			// The reply comes in two packets. Clearing mIsRecvRespone starts the second wait, and
 			// setting mIsHandleComplete releases the uart thread blocked after the first packet.
@@ -1058,7 +1056,7 @@ namespace TransferHelper {
 				return wait;
 			}
 
-			devInfo.address = new string(getDevIdfromBytes(mRecvDataBytes, 0, 6));
+			devInfo.address = new string(getDevIdfromBytes(mRecvDataBytes, 0, (int)DiagResultLen.BLE_MAC_ADDRESS));
 
 			mIsHandleComplete = true;
 
@@ -1073,7 +1071,7 @@ namespace TransferHelper {
 			int bufLen = 5;
 			byte[] bBuf = new byte[bufLen];
 
-			bBuf[0] = 0xc8;
+			bBuf[0] = (byte)Flag.FLAG_DIAG;
 			bBuf[1] = (byte)((byte)DiagMessageId.WRITE_RUN_IN_TIME & ~0x80);
 			bBuf[2] = 0x02;
 			bBuf[3] = hour;
@@ -1104,7 +1102,7 @@ namespace TransferHelper {
 			int bufLen = 3;
 			byte[] bBuf = new byte[bufLen];
 
-			bBuf[0] = 0xc8;
+			bBuf[0] = (byte)Flag.FLAG_DIAG;
 			bBuf[1] = (byte)((byte)DiagMessageId.READ_ALL_RESULT & ~0x80);
 			bBuf[2] = 0x00; // time no need to convert
 
@@ -1176,7 +1174,7 @@ namespace TransferHelper {
 			int bufLen = 9;
 			byte[] bBuf = new byte[bufLen];
 
-			bBuf[0] = 0xc8;
+			bBuf[0] = (byte)Flag.FLAG_DIAG;
 			bBuf[1] = (byte)((byte)DiagMessageId.WRITE_MAC_ADDRESS & ~0x80);
 			bBuf[2] = 0x06;
 			byte[] tmp = getBytesfromAddressString(address);
@@ -1202,7 +1200,7 @@ namespace TransferHelper {
 			int bufLen = 15;
 			byte[] bBuf = new byte[bufLen];
 
-			bBuf[0] = 0xc8;
+			bBuf[0] = (byte)Flag.FLAG_DIAG;
 			bBuf[1] = (byte)((byte)DiagMessageId.WRITE_DEVICE_ID & ~0x80);
 			bBuf[2] = 0x0c;
 			byte[] tmp = getBytesfromString(deviceId);
@@ -1464,7 +1462,7 @@ namespace TransferHelper {
 			return ret;
 		}
 
-		private static char[] getCharquefromBytes(byte[] src, int start, int len) {
+		private static char[] getCharsfromBytes(byte[] src, int start, int len) {
 			char[] ret = new char[len];
 			for(int i = 0; i < len; ++i) {
 				ret[i] = (char)src[start+i];
@@ -1494,7 +1492,7 @@ namespace TransferHelper {
 		}
 
 		private static char[] getDiagVerfromBytes(byte[] src, int start, int len) {
-			char[] chTmp = getCharquefromBytes(src, start, len);
+			char[] chTmp = getCharsfromBytes(src, start, len);
 			char[] ret = new char[len + 1];
 
 			int i = 0;
@@ -1528,11 +1526,11 @@ namespace TransferHelper {
 			char[] ret = new char[7];
 
 			ret[0] = (char)(0x30 + src[start+0]);
-			ret[1] = (char)'.';
+			ret[1] = '.';
 			ret[2] = (char)(0x30 + src[start+1]);
-			ret[3] = (char)'.';
+			ret[3] = '.';
 			ret[4] = (char)(0x30 + src[start+2]);
-			ret[5] = (char)'.';
+			ret[5] = '.';
 			ret[6] = (char)(0x30 + src[start+3]);
 			
 			return ret;

@@ -179,8 +179,7 @@ namespace TransferHelper
               }
               // The handler thread lowers the count at the same time, so both sides add atomically.
               Interlocked.Add(ref mInBufhandleLeft, len);
-              Thread HandleRecvDataThread = new Thread(HandleRecvData);
-              HandleRecvDataThread.Start();
+              new Thread(HandleRecvData).Start();
           }
           catch(Exception ex)
           {
