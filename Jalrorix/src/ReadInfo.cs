@@ -23,7 +23,7 @@ namespace Jalrorix
         public override void Start()
         {
             AppContext.AppLoger.log.Info("[Read Info] " + SendMessageId);
-            SendBuffer[0] = 0x0;
+            SendBuffer[0] = (byte)Transfer.Flag.FLAG_READ;
             SendBuffer[1] = (byte)SendMessageId;
             Send(CurrentBufferLen);
         }

@@ -17,13 +17,13 @@ namespace Jalrorix
             CallBackFunction = cb;
             if (isMotion)
             {
-                ResultLen = 17;
+                ResultLen = (int)Transfer.ResultLen.RECORD_MOTION_LEN;
                 SendMessageId = Transfer.MessageId.READ_RECORD_MOTION;
                 RecvMessageId = Transfer.MessageId.READ_RECORD_MOTION;
             }
             else
             {
-                ResultLen = 10;
+                ResultLen = (int)Transfer.ResultLen.RECORD_SLEEP_LEN;
                 SendMessageId = Transfer.MessageId.READ_RECORD_SLEEP;
                 RecvMessageId = Transfer.MessageId.READ_RECORD_SLEEP;
             }
@@ -35,7 +35,7 @@ namespace Jalrorix
         public override void Start()
         {
             RecordCount = 0;
-            SendBuffer[0] = 0x0;
+            SendBuffer[0] = (byte)Transfer.Flag.FLAG_READ;
             SendBuffer[1] = (byte)SendMessageId;
             Send(CurrentBufferLen);
         }
@@ -43,7 +43,7 @@ namespace Jalrorix
         {
             int index = startPos;
             byte type = buffer[index++];
-            if (0x0B == type)
+            if ((byte)Transfer.MessageId.REC_COMPLETE_FLAG == type)
             {
                 ReturnResult(Transfer.Err.HANDLE_SUCCESS, "");
                 return 1;

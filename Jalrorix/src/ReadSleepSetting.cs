@@ -17,7 +17,7 @@ namespace Jalrorix
         }
         public override void Start()
         {
-            SendBuffer[0] = 0x0;
+            SendBuffer[0] = (byte)Transfer.Flag.FLAG_READ;
             SendBuffer[1] = (byte)SendMessageId;
             Send(2);
         }
@@ -27,7 +27,7 @@ namespace Jalrorix
             byte type = buffer[index++];
             // 0x0B ends the exchange. 0x03 records are skipped whole: the type byte plus 8 data
             // bytes.
-            if (0x0B == type)
+            if ((byte)Transfer.MessageId.REC_COMPLETE_FLAG == type)
             {
                 ReturnResult(Transfer.Err.HANDLE_SUCCESS, "");
                 return 1;
@@ -36,18 +36,18 @@ namespace Jalrorix
             {
                 return 8 + 1;
             }
-            else if (0x05 != type)
+            else if ((byte)RecvMessageId != type)
             {
                 return 1;
             }
             // A truncated record ends the exchange with an error, and the rest of the buffer is
             // reported as consumed.
-            if (8 > (buffer.Length - index))
+            if ((int)Transfer.ResultLen.SLEEP_SETTING_LEN > (buffer.Length - index))
             {
                 ReturnResult(Transfer.Err.UNKNOW_RESULT, "Unknow Result");
                 return (buffer.Length - index);
             }
-            byte[] recvConfig = GetBytesFromBuffer(buffer, ref index, 8);
+            byte[] recvConfig = GetBytesFromBuffer(buffer, ref index, (int)Transfer.ResultLen.SLEEP_SETTING_LEN);
             if (CallBackFunction != null)
             {
                 CallBackFunction(recvConfig);

@@ -278,7 +278,7 @@ namespace Jalrorix
                 int ret = this.mUartClass.SendData(data, len);
                 // A nonzero send result tears down the whole connection. The caller still gets 0,
                 // so it must find the failure through the operation's error code.
-                if (ret != 0)
+                if (ret != (int)UartDataCommunication.ErrCode.SUCCESS)
                 {
                     Disconnect();
                 }
@@ -404,7 +404,7 @@ namespace Jalrorix
         {
             AppContext.AppLoger.log.Info("[Read Device Info]");
             int result = this.ReadInfoFormDevice(MessageId.READ_DEVICE_INFO, MessageId.READ_DEVICE_INFO, (int)ResultLen.DEVICE_INFO_LEN);
-            if (result != 0)
+            if (result != (int)Err.HANDLE_SUCCESS)
             {
                 AppContext.AppLoger.log.Error("[Read Device Info] " + Transfer.GetErrString((Err)result) + " " + this.CurrenOperation.ErrMessage);
                 return result;
@@ -412,7 +412,7 @@ namespace Jalrorix
             // Device info layout: bytes 0..11 are the id as single-byte chars, byte 12 is the
             // battery percent, and bytes 13..17 are the version digits. This is 18 bytes, matching
             // DEVICE_INFO_LEN.
-            devInfo.deviceId = new string(Transfer.GetCharquefromBytes(this.CurrenOperation.Result, 0, 12));
+            devInfo.deviceId = new string(Transfer.GetCharsfromBytes(this.CurrenOperation.Result, 0, 12));
             devInfo.powerPercent = this.CurrenOperation.Result[12];
             // Five raw digit bytes become a six-char string, for example {1,2,0,3,4} gives
             // "1.2034".
@@ -424,7 +424,7 @@ namespace Jalrorix
         {
             AppContext.AppLoger.log.Info("[Read User Info]");
             int result = this.ReadInfoFormDevice(MessageId.READ_USER_INFO, MessageId.READ_USER_INFO, (int)ResultLen.USER_INFO_LEN);
-            if (result != 0)
+            if (result != (int)Err.HANDLE_SUCCESS)
             {
                 AppContext.AppLoger.log.Error("[Read User Info] " + Transfer.GetErrString((Err)result) + " " + this.CurrenOperation.ErrMessage);
                 return result;
@@ -434,8 +434,8 @@ namespace Jalrorix
             userInfo.height = (short)Transfer.GetIntfromBytes(this.CurrenOperation.Result, 0, 2);
             userInfo.weight = (short)Transfer.GetIntfromBytes(this.CurrenOperation.Result, 2, 2);
             userInfo.age = (short)Transfer.GetIntfromBytes(this.CurrenOperation.Result, 4, 2);
-            userInfo.sex = (short)this.CurrenOperation.Result[6];
-            userInfo.timeZone = (short)this.CurrenOperation.Result[7];
+            userInfo.sex = this.CurrenOperation.Result[6];
+            userInfo.timeZone = this.CurrenOperation.Result[7];
             // The device stores the zone as hours plus 12, so a stored 20 reads as +8.
             // WriteUserInfo applies the same bias.
             userInfo.timeZone = (short)(userInfo.timeZone - 12);
@@ -446,12 +446,12 @@ namespace Jalrorix
         {
             AppContext.AppLoger.log.Info("[Read BLE Version]");
             int result = this.ReadInfoFormDevice(MessageId.READ_BLE_VER, MessageId.REC_BLE_VER, (int)ResultLen.BLE_VER_LEN);
-            if (result != 0)
+            if (result != (int)Err.HANDLE_SUCCESS)
             {
                 AppContext.AppLoger.log.Error("[Read BLE Version] " + Transfer.GetErrString((Err)result) + " " + this.CurrenOperation.ErrMessage);
                 return result;
             }
-            bleVer = new string(Transfer.GetCharquefromBytes(this.CurrenOperation.Result, 0, 4));
+            bleVer = new string(Transfer.GetCharsfromBytes(this.CurrenOperation.Result, 0, 4));
             return result;
         }
 
@@ -459,7 +459,7 @@ namespace Jalrorix
         {
             AppContext.AppLoger.log.Info("[Read Uid]");
             int result = this.ReadInfoFormDevice(MessageId.READ_AND_WRITE_UID, MessageId.READ_AND_WRITE_UID, (int)ResultLen.UID_LEN);
-            if (result != 0)
+            if (result != (int)Err.HANDLE_SUCCESS)
             {
                 AppContext.AppLoger.log.Error("[Read Uid] " + Transfer.GetErrString((Err)result) + " " + this.CurrenOperation.ErrMessage);
                 return result;
@@ -484,7 +484,7 @@ namespace Jalrorix
             {
                 this.CurrenOperation.ErrCode = Err.TIME_OUT;
             }
-            if ((int)this.CurrenOperation.ErrCode != 0)
+            if (this.CurrenOperation.ErrCode != Err.HANDLE_SUCCESS)
             {
                 AppContext.AppLoger.log.Error("[Read Sleep Setting] " + Transfer.GetErrString(this.CurrenOperation.ErrCode) + " " + this.CurrenOperation.ErrMessage);
             }
@@ -498,7 +498,7 @@ namespace Jalrorix
             // pairing differs from the enum names, and the device protocol depends on these exact
             // ids.
             int result = this.ReadInfoFormDevice(MessageId.REC_VERIFY_MR_RESULT, MessageId.REC_MR_COUNT, (int)ResultLen.RECORD_COUNT_LEN);
-            if (result != 0)
+            if (result != (int)Err.HANDLE_SUCCESS)
             {
                 AppContext.AppLoger.log.Error("[Sync Data][Read Motion Record Count] Failed : " + Transfer.GetErrString((Err)result) + " " + this.CurrenOperation.ErrMessage);
                 return result;
@@ -514,7 +514,7 @@ namespace Jalrorix
         {
             AppContext.AppLoger.log.Info("[Sync Data][Read Sleep Record Count] Begin");
             int result = this.ReadInfoFormDevice(MessageId.REC_VERIFY_SR_RESULT, MessageId.REC_SR_COUNT, (int)ResultLen.RECORD_COUNT_LEN);
-            if (result != 0)
+            if (result != (int)Err.HANDLE_SUCCESS)
             {
                 AppContext.AppLoger.log.Error("[Sync Data][Read Sleep Record Count] Failed : " + Transfer.GetErrString((Err)result) + " " + this.CurrenOperation.ErrMessage);
                 return result;
@@ -528,7 +528,7 @@ namespace Jalrorix
         {
             AppContext.AppLoger.log.Info("[Read Mode]");
             int result = this.ReadInfoFormDevice(MessageId.SWITCH_MODE, MessageId.SWITCH_MODE, (int)ResultLen.MODE_LEN);
-            if (result != 0)
+            if (result != (int)Err.HANDLE_SUCCESS)
             {
                 AppContext.AppLoger.log.Error("[Read Mode] " + Transfer.GetErrString((Err)result) + " " + this.CurrenOperation.ErrMessage);
                 return result;
@@ -552,7 +552,7 @@ namespace Jalrorix
             {
                 this.CurrenOperation.ErrCode = Err.TIME_OUT;
             }
-            if ((int)this.CurrenOperation.ErrCode != 0)
+            if (this.CurrenOperation.ErrCode != Err.HANDLE_SUCCESS)
             {
                 AppContext.AppLoger.log.Error("[Sync Data][Read Motion Record] Failed : " + Transfer.GetErrString(this.CurrenOperation.ErrCode) + " " + this.CurrenOperation.ErrMessage);
             }
@@ -576,7 +576,7 @@ namespace Jalrorix
             {
                 this.CurrenOperation.ErrCode = Err.TIME_OUT;
             }
-            if ((int)this.CurrenOperation.ErrCode != 0)
+            if (this.CurrenOperation.ErrCode != Err.HANDLE_SUCCESS)
             {
                 AppContext.AppLoger.log.Error("[Sync Data][Read Sleep Record] Failed : " + Transfer.GetErrString(this.CurrenOperation.ErrCode) + " " + this.CurrenOperation.ErrMessage);
             }
@@ -600,7 +600,7 @@ namespace Jalrorix
             {
                 this.CurrenOperation.ErrCode = Err.TIME_OUT;
             }
-            if ((int)this.CurrenOperation.ErrCode != 0)
+            if (this.CurrenOperation.ErrCode != Err.HANDLE_SUCCESS)
             {
                 AppContext.AppLoger.log.Error("[Update Image] " + Transfer.GetErrString(this.CurrenOperation.ErrCode) + " : " + this.CurrenOperation.ErrMessage);
             }
@@ -632,12 +632,12 @@ namespace Jalrorix
             }
             Err result = this.CurrenOperation.ErrCode;
 
-            if (result != 0)
+            if (result != Err.HANDLE_SUCCESS)
             {
                 AppContext.AppLoger.log.Error("[" + sendId + "] Error : " + Transfer.GetErrString(result) + " " + this.CurrenOperation.ErrMessage);
                 return (int)result;
             }
-            AppContext.AppLoger.log.Info("[" + sendId + "] result = " +  this.CurrenOperation.Result[0] + "");
+            AppContext.AppLoger.log.Info("[" + sendId + "] result = " +  this.CurrenOperation.Result[0]);
             // The first reply byte is the device verdict: 0 means write failed, 1 means success,
             // and any other value is unknown.
             if (this.CurrenOperation.Result[0] == 0)
@@ -726,8 +726,8 @@ namespace Jalrorix
             AppContext.AppLoger.log.Info("[Write Pair Success Flag] Clear Device Data due to is New User");
             int len = 3;
             byte[] pairFlag = new byte[len];
-            pairFlag[0] = 1;
-            pairFlag[1] = 0x0a;
+            pairFlag[0] = (byte)Flag.FlAG_WRITE;
+            pairFlag[1] = (byte)MessageId.WRITE_PAIR_RESULT;
             pairFlag[2] = 1;
 
             return this.SendBytes(pairFlag, len);
@@ -774,7 +774,6 @@ namespace Jalrorix
         {
             AppContext.AppLoger.log.Info("[Write Contact Person Info]");
             char[] charList = name.ToCharArray();
-            int X = 0;
             int chineseCount = 0;
             int englishCount = 0;
             List<int> engIndex = new List<int>();
@@ -814,7 +813,7 @@ namespace Jalrorix
             // languages use a GB2312 glyph table whose position is computed directly.
             if ("zh-CHT".Equals(lanStr))
             {
-                if (WriteChineseofNameCHT(chiIndex, charList, X) != (int)Err.HANDLE_SUCCESS)
+                if (WriteChineseofNameCHT(chiIndex, charList, 0) != (int)Err.HANDLE_SUCCESS)
                 {
                     return 1;
                 }
@@ -1137,7 +1136,7 @@ namespace Jalrorix
         }
 
         #region 辅助方法
-        public static char[] GetCharquefromBytes(byte[] src, int start, int len)
+        public static char[] GetCharsfromBytes(byte[] src, int start, int len)
         {
             char[] result = new char[len];
             for (int i = 0; i < len; i++)

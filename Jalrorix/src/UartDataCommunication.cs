@@ -170,7 +170,7 @@ namespace Jalrorix
             try
             {
                 bytes = mSerialPort.Read(inData, 0, bytes);
-                if (mLog.log.IsDebugEnabled && !AppContext.IsUpdating && !AppContext.IsUpdating)
+                if (mLog.log.IsDebugEnabled && !AppContext.IsUpdating)
                 {
                     mLog.log.Debug("[Uart] Recv Message " + MiscUtils.ByteArrayToString(inData, bytes));
                 }

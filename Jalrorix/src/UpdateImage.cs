@@ -73,8 +73,8 @@ namespace Jalrorix
             // Clearing first leaves bytes 7 onward zero from any earlier operation that used the
             // shared SendBuffer.
             Array.Clear(SendBuffer, 0, SendBuffer.Length);
-            SendBuffer[0] = 0x1;
-            SendBuffer[1] = 0xc;
+            SendBuffer[0] = (byte)Transfer.Flag.FlAG_WRITE;
+            SendBuffer[1] = (byte)SendMessageId;
             SendBuffer[2] = (byte)DataType.SEND_SIZE;
             // File length goes out little-endian in bytes 3..6. For example, 0x00012345 is sent as
             // 45 23 01 00.
@@ -173,7 +173,7 @@ namespace Jalrorix
             int index = startPos;
             byte type = buffer[index++];
             // Replies that do not start with 0x1C are skipped one byte at a time.
-            if (0x1C != type)
+            if ((byte)RecvMessageId != type)
             {
                 return 1;
             }
@@ -207,11 +207,11 @@ namespace Jalrorix
                         FileSeek += (CurrentBufferLen - 3);
                         // Integer percent. For example, 8000 of 40000 bytes gives 20. The callback
                         // fires only when this value rises.
-                        int ProgressBar = (int)(FileSeek * 100L / FileLen);
-                        if (CallBackFunction != null && SendPrecent < ProgressBar)
+                        int percent = (int)(FileSeek * 100L / FileLen);
+                        if (CallBackFunction != null && SendPrecent < percent)
                         {
-                            CallBackFunction(BitConverter.GetBytes(ProgressBar));
-                            SendPrecent = ProgressBar;
+                            CallBackFunction(BitConverter.GetBytes(percent));
+                            SendPrecent = percent;
                         }
                     }
                     // Reached only on a checksum match: a resend or a max-resend failure waits

@@ -30,7 +30,7 @@ namespace Jalrorix
         public override void Start()
         {
             AppContext.AppLoger.log.Info("[Write Info] " + SendMessageId);
-            SendBuffer[0] = 0x1;
+            SendBuffer[0] = (byte)Transfer.Flag.FlAG_WRITE;
             SendBuffer[1] = (byte)SendMessageId;
             Send(CurrentBufferLen);
         }
