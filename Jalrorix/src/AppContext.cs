@@ -165,8 +165,7 @@ namespace Jalrorix
         {
             get
             {
-                bool isTransferInit = _isDeviceOk && this.mTransfer != null && this.mTransfer.mIsConnected;
-                return isTransferInit;
+                return _isDeviceOk && this.mTransfer != null && this.mTransfer.mIsConnected;
             }
 
             set
@@ -339,9 +338,9 @@ namespace Jalrorix
                     }
                     return false;
                 }
-                string temp1 = serverVersion.Replace(".", "");
-                string temp2 = deviceVersion.Replace(".", "");
-                iResult = (temp1).CompareTo(temp2);
+                string serverDigits = serverVersion.Replace(".", "");
+                string deviceDigits = deviceVersion.Replace(".", "");
+                iResult = serverDigits.CompareTo(deviceDigits);
 
                 if (iResult == 1)
                 {
@@ -375,15 +374,15 @@ namespace Jalrorix
                 if (Context.IsDeviceOk)
                 {
                     string deviceType = "001";
-                    if (mDeviceInfo.deviceId.Substring(0, 2).ToString() == "XE")
+                    if (mDeviceInfo.deviceId.Substring(0, 2) == "XE")
                     {
                         deviceType = "000";
                     }
-                    else if (mDeviceInfo.deviceId.Substring(0, 2).ToString() == "QT")
+                    else if (mDeviceInfo.deviceId.Substring(0, 2) == "QT")
                     {
                         deviceType = "001";
                     }
-                    else if (mDeviceInfo.deviceId.Substring(0, 2).ToString() == "JS")
+                    else if (mDeviceInfo.deviceId.Substring(0, 2) == "JS")
                     {
                         deviceType = "002";
                     }
@@ -753,13 +752,13 @@ namespace Jalrorix
                 return -1; //-1 is undefine
             }
 
-            long LLong = 0;
+            long serverTime = 0;
             byte[] myData = new byte[5];
 
             Context.mLoger.log.Info("[Reset RTC] Begin");
 
-            LLong = Context.mWebApi.GetTimeFromServer();
-            if (LLong == 0)
+            serverTime = Context.mWebApi.GetTimeFromServer();
+            if (serverTime == 0)
             {
                 DateTime dt = DateTime.Now;
                 myData[0] = (byte)(dt.Year - 2000);
@@ -774,7 +773,7 @@ namespace Jalrorix
             else
             {
                 DateTime dtBase = new DateTime(1970, 1, 1, 8, 0, 0);
-                DateTime dt = dtBase.AddMilliseconds(LLong);
+                DateTime dt = dtBase.AddMilliseconds(serverTime);
                 myData[0] = Convert.ToByte(dt.Year - 2000);
                 myData[1] = Convert.ToByte(dt.Month);
                 myData[2] = Convert.ToByte(dt.Day);
@@ -836,7 +835,7 @@ namespace Jalrorix
 
             if (ret)
             {
-                Context.mCurrentMode = (int)data;
+                Context.mCurrentMode = data;
                 FormMain form = Context.GetForm(FormName.STR_FormMain) as FormMain;
                 form.SetModeLabel(Context.mCurrentMode);
             }
@@ -1089,12 +1088,10 @@ namespace Jalrorix
                 string html = reader.ReadToEnd();
                 response.Close();
 
-                string whereisMyIp1 = html;
-                string whereisMyIp2 = whereisMyIp1.Substring(whereisMyIp1.IndexOf("<div class=\"showbig\">"), whereisMyIp1.Length - whereisMyIp1.IndexOf("<div class=\"showbig\">"));
+                string whereisMyIp2 = html.Substring(html.IndexOf("<div class=\"showbig\">"), html.Length - html.IndexOf("<div class=\"showbig\">"));
                 string whereisMyIp3 = whereisMyIp2.Substring(0, whereisMyIp2.IndexOf("form id=\"myForm\""));
                 string[] whereisMyIp4 = whereisMyIp3.Split(new string[] { "<font color=#ff6600>", "</font>" }, StringSplitOptions.None);
-                string city = whereisMyIp4[5].ToString();
-                return city;
+                return whereisMyIp4[5];
             }
             catch (Exception e)
             {
@@ -1291,11 +1288,11 @@ namespace Jalrorix
             }
             IniHelper iniHelper = new IniHelper(ConfigPath);
             String lastTimeStr = iniHelper.ReadIni(item, "value");
-            String lastTimeStr_ = "";
+            String lastSyncText = "";
             try
             {
                 mLastSyncTime = DateTime.Parse(lastTimeStr);
-                lastTimeStr_ = GetLastSyncTimeString(mLastSyncTime);
+                lastSyncText = GetLastSyncTimeString(mLastSyncTime);
             }
             catch
             {
@@ -1303,7 +1300,7 @@ namespace Jalrorix
             }
 
             FormMain formMain = Context.GetForm(FormName.STR_FormMain) as FormMain;
-            formMain.SetLastSyncTimeLabel(lastTimeStr_);
+            formMain.SetLastSyncTimeLabel(lastSyncText);
 
         }
 
@@ -1741,9 +1738,8 @@ namespace Jalrorix
 
         private int UpdateFirmwareCallback(Byte[] arg)
         {
-            int iProgress = (int)arg[0];
-            Context.SetUpdateFormProgressBar(iProgress);
-            return 0;
+            Context.SetUpdateFormProgressBar(arg[0]);
+            return (int)Err.HANDLE_SUCCESS;
         }
 
         //check new pctool
@@ -1830,9 +1826,9 @@ namespace Jalrorix
                 DialogResult result = Context.ShowMessage(AppContext.GetString("FormMainCloseConfirm"), MessageBoxButtons.OK, "", AppContext.GetString("FormMainClose"));
                 if (result.Equals(DialogResult.Yes))
                 {
-                    Thread thYFR = new Thread(StartInstallProcess);
-                    thYFR.Name = "StartInstallProcess";
-                    thYFR.Start();
+                    Thread thread = new Thread(StartInstallProcess);
+                    thread.Name = "StartInstallProcess";
+                    thread.Start();
                    
                 }
                
@@ -1881,12 +1877,12 @@ namespace Jalrorix
             string FilePath = Application.StartupPath + "\\Installer.exe";
             if (File.Exists(FilePath))
             {
-                ProcessStartInfo process = new ProcessStartInfo();
-                process.FileName = FilePath;
-                Process start = Process.Start(process);
-                while(start.MainWindowHandle == IntPtr.Zero)
+                ProcessStartInfo startInfo = new ProcessStartInfo();
+                startInfo.FileName = FilePath;
+                Process installer = Process.Start(startInfo);
+                while(installer.MainWindowHandle == IntPtr.Zero)
                 {
-                    start.Refresh();
+                    installer.Refresh();
                 }
                 // The client closes once the installer is on screen, as the confirmation says.
                 mFormParent.Invoke(new EventHandler(delegate { mFormParent.Close(); }));
@@ -2029,9 +2025,9 @@ namespace Jalrorix
 
         public void ShowDownloadForm()
         {
-            Thread thYFR = new Thread(new ThreadStart(this.ShowDownloadFormThread));
-            thYFR.Name = "ShowDownloadProcessThread";
-            thYFR.Start();
+            Thread thread = new Thread(new ThreadStart(this.ShowDownloadFormThread));
+            thread.Name = "ShowDownloadProcessThread";
+            thread.Start();
         }
 
 
@@ -2041,9 +2037,9 @@ namespace Jalrorix
         }
         public void ShowUpdateForm()
         {
-            Thread thYFR = new Thread(new ThreadStart(this.ShowUpdateFormThread));
-            thYFR.Name = "ShowUpdateProcessThread";
-            thYFR.Start();
+            Thread thread = new Thread(new ThreadStart(this.ShowUpdateFormThread));
+            thread.Name = "ShowUpdateProcessThread";
+            thread.Start();
         }
 
 

@@ -21,7 +21,7 @@ namespace Jalrorix
         /// <summary>
         ///展示FormShowDownloading界面
         /// </summary>
-        private FormShowDownloading childForm2;
+        private FormShowDownloading downloadingForm;
 
         private System.Timers.Timer timer = new System.Timers.Timer();
 
@@ -67,7 +67,7 @@ namespace Jalrorix
         public FormMessageBoxEx(FormShowDownloading form)
             : this()
         {
-            this.childForm2 = form;
+            this.downloadingForm = form;
             InitCom();
         }
 
@@ -131,9 +131,9 @@ namespace Jalrorix
                 childForm.Owner = this;
                 FormShown = childForm.FormShown;
             }
-            if (childForm2 != null)
+            if (downloadingForm != null)
             {
-                childForm2.Owner = this;
+                downloadingForm.Owner = this;
             }
             if (FormShown == null)
             {
@@ -160,10 +160,10 @@ namespace Jalrorix
                     this.DialogResult = childForm.ShowDialog();
                     childForm.BringToFront();
                 }
-                if (childForm2 != null)
+                if (downloadingForm != null)
                 {
-                    childForm2.ShowDialog();
-                    childForm2.BringToFront();
+                    downloadingForm.ShowDialog();
+                    downloadingForm.BringToFront();
                 }
                 if (ExtForm != null)
                 {

@@ -61,18 +61,18 @@ namespace Jalrorix
             Context.ConnectDevice();
             if (Context.IsDeviceOk)
             {
-                (Context.GetForm("FormMain") as FormMain).DoDevicePlugEvent(true);
+                (Context.GetForm(FormName.STR_FormMain) as FormMain).DoDevicePlugEvent(true);
             }
         }
 
         private void ShowLoginFormThread(object obj)
         {
-            int t = 0; bool result = false;
+            int attempt = 0; bool result = false;
             if (Context.IsAutoLogin)
             {
-                // t++ <= 1 allows at most two login attempts: t=0 and t=1 pass, t=2 stops the
-                // loop.
-                while (!result && t++ <= 1)
+                // attempt++ <= 1 allows at most two login attempts: attempt=0 and attempt=1 pass,
+                // attempt=2 stops the loop.
+                while (!result && attempt++ <= 1)
                 {
                     result = Context.LoginServer();
                 }
@@ -82,7 +82,7 @@ namespace Jalrorix
                     // shown.
                     Context.KeepLoginInfo = true;
                 }
-                Context.ShowForm(result ? "FormMain" : "FormLogin");
+                Context.ShowForm(result ? FormName.STR_FormMain : FormName.STR_FormLogin);
             }
             else
             {
@@ -117,9 +117,9 @@ namespace Jalrorix
             DoPlugThread(str);
         }
 
-        private void DoPlugThread(object mstr)
+        private void DoPlugThread(object portName)
         {
-            String str = mstr as String;
+            String str = portName as String;
             // A null name means the device was removed. An empty or blank name is logged and
             // ignored.
             if (str == null)
@@ -127,7 +127,7 @@ namespace Jalrorix
                 // Plug out
                 Context.mLoger.log.Info("[Device Listener] Pull out device");
 
-                FormMain mForm = Context.GetForm("FormMain") as FormMain;
+                FormMain mForm = Context.GetForm(FormName.STR_FormMain) as FormMain;
                 mForm.DoDevicePlugEvent(false);
                 Context.DisConnectDevice();
             }
@@ -171,7 +171,7 @@ namespace Jalrorix
                     mFormSetPersonalInfo.DoDevcePlugEvent();
                     FormSetTarget mFormSetTarget = Context.GetForm("FormSetTarget") as FormSetTarget;
                     mFormSetTarget.DoDevicePlugEvent();
-                    FormMain mFormMain = Context.GetForm("FormMain") as FormMain;
+                    FormMain mFormMain = Context.GetForm(FormName.STR_FormMain) as FormMain;
                     mFormMain.DoDevicePlugEvent(true);
                     FormShowDesign mFormShowDesign = Context.GetForm("FormShowDesign") as FormShowDesign;
                     mFormShowDesign.DoDevicePlugEvent();

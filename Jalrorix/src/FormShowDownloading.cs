@@ -119,11 +119,11 @@ namespace Jalrorix
             //圆角边框
             using (System.Drawing.Drawing2D.GraphicsPath path = new System.Drawing.Drawing2D.GraphicsPath())
             {
-                int ps = 25;
-                path.AddArc(0, 0, ps, ps, 180, 90);
-                path.AddArc(this.Width - 1 - ps, 0, ps, ps, 270, 90);
-                path.AddArc(this.Width - 1 - ps, this.Height - 1 - ps, ps, ps, 0, 90);
-                path.AddArc(0, this.Height - 1 - ps, ps, ps, 90, 90);
+                int arc = 25;
+                path.AddArc(0, 0, arc, arc, 180, 90);
+                path.AddArc(this.Width - 1 - arc, 0, arc, arc, 270, 90);
+                path.AddArc(this.Width - 1 - arc, this.Height - 1 - arc, arc, arc, 0, 90);
+                path.AddArc(0, this.Height - 1 - arc, arc, arc, 90, 90);
                 path.CloseFigure();
                 // The region is clipped to the rounded outline, so the corners outside the arcs
                 // are not drawn.

@@ -86,8 +86,7 @@ namespace Jalrorix.WebHelper
                     AppContext.AppLoger.log.Error("[Response] Error : " + result.Html);
                     return null;
                 }
-                Newtonsoft.Json.Linq.JToken serverResult;
-                serverResult = jResponse["result"];
+                Newtonsoft.Json.Linq.JToken serverResult = jResponse["result"];
                 if (serverResult == null)
                 {
                     mErrCode = ERR_UNEXCPECTDATA;
@@ -214,8 +213,7 @@ namespace Jalrorix.WebHelper
             };
             item.ContentType = "application/x-www-form-urlencoded";
 
-            HttpResult result = http.GetHtml(item);
-            return result;
+            return http.GetHtml(item);
         }
         //行事宝—— uploadcity
         public HttpResult UploadCityInfo(string uid, string date, string city)
@@ -716,10 +714,9 @@ namespace Jalrorix.WebHelper
         }
 
 
-        public bool UploadClientInfo(ClientInfo clInfo)
+        public bool UploadClientInfo(ClientInfo info)
         {
             HttpHelper http = new HttpHelper();
-            ClientInfo info = clInfo;
             HttpItem item = new HttpItem()
             {
                 URL = IpPathHeader + "uploadclientinfo",
@@ -979,8 +976,7 @@ namespace Jalrorix.WebHelper
             };
             item.ContentType = "application/x-www-form-urlencoded";
 
-            HttpResult result = http.GetHtml(item);
-            return result;
+            return http.GetHtml(item);
         }
 
         /**
@@ -1113,9 +1109,8 @@ namespace Jalrorix.WebHelper
             return jsonData == null ? false : true;
         }
 
-        public bool SetUserDevInfo( UserDevInfo userdevinfo)
+        public bool SetUserDevInfo( UserDevInfo info)
         {
-            UserDevInfo info = userdevinfo;
             HttpHelper http = new HttpHelper();
 
             HttpItem item = new HttpItem()
@@ -1206,8 +1201,7 @@ namespace Jalrorix.WebHelper
                 string fullName = key.GetValue("").ToString();
                 fullName = fullName.Substring(0, fullName.LastIndexOf(".exe") + 5); //取出默认游览器的路径
                 System.Console.WriteLine(" " + fullName + " " + url);
-                System.Diagnostics.Process processID = System.Diagnostics.Process.Start(fullName, url); //跳转到默认游览器
-                return processID;
+                return System.Diagnostics.Process.Start(fullName, url); //跳转到默认游览器
             }
             catch (Exception e)
             {
@@ -1219,8 +1213,7 @@ namespace Jalrorix.WebHelper
                 public static bool ISNetWorkConnected()
         {
             int ConnectionDescription = 0;
-                bool result = InternetGetConnectedState(out ConnectionDescription, 0);
-                return result;
+                return InternetGetConnectedState(out ConnectionDescription, 0);
            
         }
  }
