@@ -539,10 +539,10 @@ namespace Jalrorix
         private bool CheckBirth()
         {
             DateTime date = DateTime.Now;
-            int newyear = int.Parse(comboBox_Year.Text);
+            int birthYear = int.Parse(comboBox_Year.Text);
             // The year list ends at the current year, so this only rejects a year later than
             // today's.
-            if (date.Year < newyear)
+            if (date.Year < birthYear)
             {
                 SetErrorLab(AppContext.GetString("FormRegisterYearError"), true);
                 return false;

@@ -54,7 +54,7 @@ namespace Jalrorix
             // message in Context.ErrMessage.
             if (GetVerificationCode(ref this.verificationCode) == true)
             {
-                string tele = (string)this.Invoke(new Func<string>(() => this.txb_EnterAccount.Text.ToString().Trim()));
+                string tele = (string)this.Invoke(new Func<string>(() => this.txb_EnterAccount.Text.Trim()));
                 // Step two gets the phone number and the code as one "phone|code" string. The
                 // receiving form must split on '|'. The key filter limits typed input to digits,
                 // so the phone part normally contains no '|'.
@@ -233,8 +233,7 @@ namespace Jalrorix
 
             AppLog.log.Info("[Resgister] Telephone Page1 Get Verification Code Begin");
             //异步---获取手机验证码
-            Thread AsyncGetVerificationCode = new Thread(GetVerificationCodeThread);
-            AsyncGetVerificationCode.Start();
+            new Thread(GetVerificationCodeThread).Start();
         }
 
         private void ckb_Agree_CheckedChanged(object sender, EventArgs e)

@@ -150,7 +150,7 @@ namespace Jalrorix
         }
         private bool GetVerificationCodeAgain()
         {
-            string phone = this.Tag.ToString().Split(new char[] { '|' })[0].ToString();
+            string phone = this.Tag.ToString().Split(new char[] { '|' })[0];
             AppLog.log.Debug("[Register] Get Verification Code Again : " + phone);
             return Context.GetVerificationCode(phone, ref verificationCode);
         }
@@ -180,7 +180,7 @@ namespace Jalrorix
                 return;
             if (!CheckCode()) 
                 return;
-            Context.ShowForm("FormRegister3", this.Tag.ToString().Split(new char[] { '|' })[0].ToString());
+            Context.ShowForm("FormRegister3", this.Tag.ToString().Split(new char[] { '|' })[0]);
         }
 
         private void FormRegister2_Load(object sender, EventArgs e)
@@ -206,8 +206,8 @@ namespace Jalrorix
                 {
                     this.txb_ValidateCode.Focus();
                     this.txb_ValidateCode.Text = string.Empty;
-                    lbl_Info.Text = String.Format(AppContext.GetString("FormRegister1lbl_Info"), this.Tag.ToString().Split(new char[] { '|' })[0].ToString());
-                    verificationCode = this.Tag.ToString().Split(new char[] { '|' })[1].ToString();
+                    lbl_Info.Text = String.Format(AppContext.GetString("FormRegister1lbl_Info"), this.Tag.ToString().Split(new char[] { '|' })[0]);
+                    verificationCode = this.Tag.ToString().Split(new char[] { '|' })[1];
                     btn_Back.Enabled = false;
                     if(!isMail)
                         count = 59;

@@ -240,7 +240,7 @@ namespace Jalrorix
             this.Name = "FormRegister3";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "FormRegister3";
-            this.Load += new System.EventHandler(this.FormRegister_Load);
+            this.Load += new System.EventHandler(this.FormRegister3_Load);
             this.panel_Register_Main.ResumeLayout(false);
             this.panel_Register_Main.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.radioMailbox)).EndInit();

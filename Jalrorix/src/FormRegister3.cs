@@ -174,7 +174,7 @@ namespace Jalrorix
             this.btn_Enter.ForeColor = Color.White;
             this.btn_Back.ForeColor = Color.White;
         }
-        private void FormRegister_Load(object sender, EventArgs e)
+        private void FormRegister3_Load(object sender, EventArgs e)
         {
             try
             {
@@ -282,8 +282,7 @@ namespace Jalrorix
             // second registration while one is running.
             btn_Enter.Enabled = false;
             AppLog.log.Info("[Resgister] Telephone Page3 Register Begin");
-            Thread RegisterThread = new Thread(DoRegisterThread);
-            RegisterThread.Start();
+            new Thread(DoRegisterThread).Start();
         }
     }
 }

@@ -79,7 +79,7 @@ namespace Jalrorix
 			this.Context = context;
 			this.AppLog = this.Context.mLoger;
 			this.InitializeComponent();
-			base.AcceptButton = this.btn_Enter;
+			this.AcceptButton = this.btn_Enter;
 			this.InitLang();
 			// This event fires on a thread other than the UI thread, which is why the handler goes
 			// through Invoke.
@@ -89,9 +89,9 @@ namespace Jalrorix
 		{
 			// Only the bad-network message is hidden when the network returns; any other error
 			// stays. The match is on the localized text, so it depends on the same string key.
-			if (base.Visible && e.IsAvailable && this.lab_Error.Visible && this.lab_Error.Text == AppContext.GetString("FormRegisterBadNetWork"))
+			if (this.Visible && e.IsAvailable && this.lab_Error.Visible && this.lab_Error.Text == AppContext.GetString("FormRegisterBadNetWork"))
 			{
-				this.Invoke(new EventHandler(delegate(object param0, EventArgs param1)
+				this.Invoke(new EventHandler(delegate
 				{
 					this.lab_Error.Visible = false;
 				}));
@@ -289,13 +289,13 @@ namespace Jalrorix
 			this.btn_Enter.Enabled = false;
 			// The request runs off the UI thread, so every control update in DoRegisterThread goes
 			// through Invoke.
-			new Thread(new ThreadStart(this.DoRegisterThread)).Start();
+			new Thread(this.DoRegisterThread).Start();
 		}
 		private void DoRegisterThread()
 		{
 			if (this.DoRegister())
 			{
-				this.Invoke(new EventHandler(delegate(object param0, EventArgs param1)
+				this.Invoke(new EventHandler(delegate
 				{
 					this.txb_Password.Text = string.Empty;
 					this.txb_Nickname.Text = string.Empty;
@@ -305,13 +305,13 @@ namespace Jalrorix
 			}
 			else
 			{
-				this.Invoke(new EventHandler(delegate(object param0, EventArgs param1)
+				this.Invoke(new EventHandler(delegate
 				{
 					// Shows whatever message the context holds after the failed request.
 					this.SetErrorLab(this.Context.ErrMessage, true);
 				}));
 			}
-			this.Invoke(new EventHandler(delegate(object param0, EventArgs param1)
+			this.Invoke(new EventHandler(delegate
 			{
 				this.btn_Enter.Enabled = true;
 			}));

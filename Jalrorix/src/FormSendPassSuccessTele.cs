@@ -21,7 +21,7 @@ namespace Jalrorix
 		{
 			this.Context = context;
 			this.InitializeComponent();
-			base.AcceptButton = this.btn_GoToLogin;
+			this.AcceptButton = this.btn_GoToLogin;
 		}
 		private void btn_GoToLogin_Click(object sender, EventArgs e)
 		{
@@ -39,7 +39,7 @@ namespace Jalrorix
 		/// Texts and button images are set on Load rather than in the constructor, so the designer
 		/// defaults show until then.
 		/// </summary>
-		private void FormSendPassSuccess_Load(object sender, EventArgs e)
+		private void FormSendPassSuccessTele_Load(object sender, EventArgs e)
 		{
 			this.InitLang();
 		}
@@ -88,7 +88,7 @@ namespace Jalrorix
 			base.FormBorderStyle = FormBorderStyle.None;
 			base.Name = "FormSendPassSuccessTele";
 			this.Text = "FormSendPassSuccessTele";
-			base.Load += new EventHandler(this.FormSendPassSuccess_Load);
+			base.Load += new EventHandler(this.FormSendPassSuccessTele_Load);
 			base.ResumeLayout(false);
 		}
 	}

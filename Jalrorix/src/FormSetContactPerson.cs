@@ -55,7 +55,7 @@ namespace Jalrorix
         public void ResetErrorPanel()
         {
             // This always marshals through Invoke, even on the UI thread, because
-            // PersonalSaveThread calls it from its worker thread.
+            // ContactSaveThread calls it from its worker thread.
             Invoke(new EventHandler(delegate
             {
                 panel_Error.Visible = false;
@@ -80,13 +80,13 @@ namespace Jalrorix
 
         private bool DoFormatCheck()
         {
-            string Msg = this.Context.CheckName(textBox_Name.Text.ToString().Trim());
+            string Msg = this.Context.CheckName(textBox_Name.Text.Trim());
             if (!string.IsNullOrEmpty(Msg))
             {
                 this.ShowErrorResult(Msg);
                 return false;
             }
-            Msg = this.Context.CheckTelephone(textBox_Tele.Text.ToString().Trim());
+            Msg = this.Context.CheckTelephone(textBox_Tele.Text.Trim());
             if (!string.IsNullOrEmpty(Msg))
             {
                 this.ShowErrorResult(Msg);
@@ -99,7 +99,7 @@ namespace Jalrorix
         /// This runs on a worker thread started by btn_Save_Click. Every exit path must re-enable
         /// btn_Save and clear IsDoSetting, or later clicks are ignored for good.
         /// </summary>
-        private void PersonalSaveThread(object contact)
+        private void ContactSaveThread(object contact)
         {
             // The network is checked again because it can drop between the click and the start of
             // this thread.
@@ -117,8 +117,7 @@ namespace Jalrorix
             ContactPerson person = (ContactPerson)contact;
             // The upload runs only after the band write succeeds. Its result is only logged, so
             // the success message appears even when the upload fails.
-            bool wr = Context.SetContactPersonInfo(person.name, person.phone);
-            if (wr)
+            if (Context.SetContactPersonInfo(person.name, person.phone))
             {
                 bool res = Context.mWebApi.UploadContactPerson(Context.mUserDevInfo.userid, person.name, person.phone);
 
@@ -227,16 +226,16 @@ namespace Jalrorix
             // The checks ran on trimmed text, and the trimmed text is what gets written and
             // uploaded.
             ContactPerson contact = new ContactPerson();
-            contact.name = textBox_Name.Text.ToString().Trim();
-            contact.phone = textBox_Tele.Text.ToString().Trim();
+            contact.name = textBox_Name.Text.Trim();
+            contact.phone = textBox_Tele.Text.Trim();
 
             // The flag and the disabled button are set before the thread starts, so a second click
             // cannot start a second thread.
             IsDoSetting = true;
             this.btn_Save.Enabled = false;
 
-            Thread ReceiveThread = new Thread(new ParameterizedThreadStart(PersonalSaveThread));
-            ReceiveThread.Start(contact);
+            Thread thrContactSet = new Thread(new ParameterizedThreadStart(ContactSaveThread));
+            thrContactSet.Start(contact);
 
         }
 
@@ -316,7 +315,7 @@ namespace Jalrorix
         /// </summary>
         private void TextBoxKeyPressNum(object sender, KeyPressEventArgs e)
         {
-            int keyChar = (int)e.KeyChar;
+            int keyChar = e.KeyChar;
             if (e.KeyChar == (char)8)
             {
                 e.Handled = false;

@@ -336,7 +336,7 @@ namespace Jalrorix
         private void FormSetTarget_Load(object sender, EventArgs e)
         {
             InitData();
-            // Subscribed on every Load and never removed in the code shown.
+            // Subscribed on every Load and never removed.
             System.Net.NetworkInformation.NetworkChange.NetworkAvailabilityChanged += new System.Net.NetworkInformation.NetworkAvailabilityChangedEventHandler(NetworkChange_NetworkAvailabilityChanged);
 
         }
@@ -379,12 +379,12 @@ namespace Jalrorix
             {
                 if (Context.mTarget != null)
                 {
-                    Target mTar = Context.mTarget;
-                    numericUpDown_Step.Value = mTar.steps;
+                    Target target = Context.mTarget;
+                    numericUpDown_Step.Value = target.steps;
                     // Minutes become a fractional hour, e.g. hour 7 and min 30 give 7.5; a value
                     // outside 5-10 makes the assignment throw, the catch swallows it and the
                     // method returns false.
-                    numericUpDown_Hour.Value = (decimal)(mTar.hour + mTar.min / 60.0);
+                    numericUpDown_Hour.Value = (decimal)(target.hour + target.min / 60.0);
                     ret = true;
                 }
                 
@@ -403,9 +403,7 @@ namespace Jalrorix
         }
         private Boolean DoFormatCheck()
         {
-            Boolean ret = false;
-         
-              ret = true;
+            Boolean ret = true;
                 // The spinner limits are already 2000-50000 and 5-10, so these messages can only
                 // show if those limits change.
                 if (((numericUpDown_Step.Value > 50000) || (numericUpDown_Step.Value < 2000))) 

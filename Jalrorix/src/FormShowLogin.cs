@@ -22,13 +22,12 @@ namespace Jalrorix
 
         private void FormShowLogin_Load(object sender, EventArgs e)
         {
-            string resType = null;
             // Parent culture of the installed UI language picks the message: zh-CHS gets one text,
             // every other culture gets the other.
-            resType = CultureInfo.InstalledUICulture.Parent.Name;
+            string cultureName = CultureInfo.InstalledUICulture.Parent.Name;
             timer1.Enabled = true;
             pictureBox1.Visible = true;
-            if (resType.Equals("zh-CHS"))
+            if (cultureName.Equals("zh-CHS"))
             {
                 lab_Info.Text = "正在登录中，请稍候";
             }
